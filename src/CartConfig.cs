@@ -192,7 +192,7 @@ namespace DalraLix
                     {
                         foreach (CartInfo carton in CartsCopy.cartsCopy)
                         {
-                            if (carton.cartName.EndsWith("-demo") == false && carton.currentCartStatus != CartStatus.More_1_Hr && carton.currentCartStatus != CartStatus.More_4_Hrs && carton.priorCartStatus != CartStatus.Off_Line && ProgramMain.topForm.listViewClass.selected_groupID.Equals(carton.groupID))
+                            if (carton.cartName.EndsWith("-demo") == false && carton.currentCartStatus != CartStatus.More_1_Hr && carton.currentCartStatus != CartStatus.More_4_Hrs && carton.currentCartStatus != CartStatus.Off_Line && ProgramMain.topForm.listViewClass.selected_groupID.Equals(carton.groupID))
                             {
                                 // Encrypt the byte array
                                 data = Encrypt(txtbox);
@@ -216,7 +216,7 @@ namespace DalraLix
                         {
                             foreach (CartInfo carton in CartsCopy.cartsCopy)
                             {
-                                if (carton.cartName.EndsWith("-demo") == false && carton.currentCartStatus != CartStatus.More_1_Hr && carton.currentCartStatus != CartStatus.More_4_Hrs && carton.priorCartStatus != CartStatus.Off_Line)
+                                if (carton.cartName.EndsWith("-demo") == false && carton.currentCartStatus != CartStatus.More_1_Hr && carton.currentCartStatus != CartStatus.More_4_Hrs && carton.currentCartStatus != CartStatus.Off_Line)
                                 {
                                     // encrypt the byte array
                                     data = Encrypt(txtbox);
@@ -283,7 +283,7 @@ namespace DalraLix
                         // encrypt the byte array
                         data = Encrypt(txtbox);
                         // initialize the request
-                        request = (HttpWebRequest)WebRequest.Create("http://" + ProgramMain.topForm.listViewClass.selected_cartName + ":" + "1223" + "/CCConfiguration/" + data);
+                        request = (HttpWebRequest)WebRequest.Create("http://" + ((HttpWebRequest)parameter).RequestUri.Host + ":" + "1223" + "/CCConfiguration/" + data);
                         request.Proxy = null;
                         HttpWebRequest httpPort1223Request = request;
                         try

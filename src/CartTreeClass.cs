@@ -91,7 +91,7 @@ namespace DalraLix
             removeCartsMapping(tnode);
 
             // Remove the currently selected node from the TreeView.
-            ProgramMain.topForm.CartTreeClass.treeView.Nodes.Remove(tnode);
+            tnode.Remove();
             // The tree is saved after the node is removed, so the saved copy no longer holds the
             // group or its children.
             ProgramMain.topForm.CartTreeClass.saveTree();

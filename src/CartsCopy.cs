@@ -297,7 +297,7 @@ namespace DalraLix
 	  TopForm.reset_requested = false;
 	  ProgramMain.topForm.Cursor = cursorState;
 
-	  if ((ProgramMain.topForm.setupBox.feature_code.Equals("A1")) &&
+	  if ((ProgramMain.topForm.setupBox.feature_code.Equals("A1")) && (ProgramMain.topForm.dataStore != null) &&
 	      (ProgramMain.topForm.dataStore.bConnected == true))
 	    {
 	      // The worker gets its own copy because it clears the list it is given when done.

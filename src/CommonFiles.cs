@@ -101,4 +101,19 @@ namespace DalraLix
         ADAPTVER,
         WARNTIME
     };
+
+    /// <summary>
+    /// The list columns that ListViewItemComparer sorts by value rather than by text.
+    /// </summary>
+    internal enum ColumnLayout
+    {
+        ILSTATUS = StatusListCols.CartStatus,
+        ILELAPSEDTIME = StatusListCols.TimeOL,
+        ILREPLDATE = StatusListCols.BATTSTART,
+        ILCYCLECOUNT = StatusListCols.BATTCY,
+        ILCYCLERATE = StatusListCols.CYCDAY,
+        ILNEXTREPLDATE = StatusListCols.REPLBATT,
+        ILPERCENTSOC = StatusListCols.BATTCAP,
+        ILTIME2REPL = StatusListCols.RTREMAIN
+    }
 }

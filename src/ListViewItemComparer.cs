@@ -86,13 +86,13 @@ namespace DalraLix
                 case (int)ColumnLayout.ILCYCLECOUNT:
                     if (bAsend)
                     {
-                        returnVal = yCart.battCycles.CompareTo(xCart.battCycles);
+                        returnVal = xCart.battCycles.CompareTo(yCart.battCycles);
                         if (returnVal == 0)
                             returnVal = xCart.cartName.CompareTo(yCart.cartName);
                     }
                     else
                     {
-                        returnVal = xCart.battCycles.CompareTo(yCart.battCycles);
+                        returnVal = yCart.battCycles.CompareTo(xCart.battCycles);
                         if (returnVal == 0)
                             returnVal = yCart.cartName.CompareTo(xCart.cartName);
                     }

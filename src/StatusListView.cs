@@ -559,8 +559,8 @@ namespace DalraLix
 
                                 switch (c.currentCartStatus)
                                 {
-                                    case TopForm.CartStatus.More_1_Hr:
-                                    case TopForm.CartStatus.More_4_Hrs:
+                                    case CartStatus.More_1_Hr:
+                                    case CartStatus.More_4_Hrs:
                                     case CartStatus.Off_Line:
 
                                         // elapsedTime holds a tick count; for example
@@ -588,7 +588,7 @@ namespace DalraLix
                                         break;
 
                                     case CartStatus.On_Line:
-                                        c.currentCartStatus = TopForm.CartStatus.On_Line;
+                                        c.currentCartStatus = CartStatus.On_Line;
                                         lvsi.BackColor = Color.Green;
                                         // Any status other than the offline ones clears the
                                         // offline timer, so the hours restart from the next time
@@ -601,7 +601,7 @@ namespace DalraLix
                                         break;
 
                                     case CartStatus.Batt_Low:
-                                        c.currentCartStatus = TopForm.CartStatus.Batt_Low;
+                                        c.currentCartStatus = CartStatus.Batt_Low;
                                         lvsi.BackColor = Color.BlueViolet;
                                         c.elapsedTime = 0;
                                         if (!bStateChange)
@@ -611,7 +611,7 @@ namespace DalraLix
                                         break;
 
                                     case CartStatus.Repl_Batt:
-                                        c.currentCartStatus = TopForm.CartStatus.Repl_Batt;
+                                        c.currentCartStatus = CartStatus.Repl_Batt;
                                         lvsi.BackColor = Color.Blue;
                                         c.elapsedTime = 0;
                                         if (!bStateChange)
@@ -621,7 +621,7 @@ namespace DalraLix
                                         break;
 
                                     case CartStatus.No_USB:
-                                        c.currentCartStatus = TopForm.CartStatus.No_USB;
+                                        c.currentCartStatus = CartStatus.No_USB;
                                         lvsi.BackColor = Color.Brown;
                                         c.elapsedTime = 0;
                                         if (!bStateChange)
@@ -631,7 +631,7 @@ namespace DalraLix
                                         break;
 
                                     case CartStatus.Recharging:
-                                        c.currentCartStatus = TopForm.CartStatus.Recharging;
+                                        c.currentCartStatus = CartStatus.Recharging;
                                         lvsi.BackColor = Color.DeepPink;
                                         c.elapsedTime = 0;
                                         if (!bStateChange)

@@ -137,7 +137,7 @@ namespace DalraLix
             {
                 for (int i = 0; i < tns.Count(); i++)
                 {
-                    treeView.Nodes.Remove(tns[i]);
+                    tns[i].Remove();
                 }
             }
             // The key is the cart name so that later Find calls can locate this node.

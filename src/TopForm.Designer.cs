@@ -589,8 +589,12 @@ namespace DalraLix
             // set up event log
             //
             FMEventLog.WriteEntry("Fleet Manager Startup", EventLogEntryType.Information, 1);
-            FMEventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
-            FMEventLog.MaximumKilobytes = 16384; // 16 meg
+            try
+            {
+                FMEventLog.ModifyOverflowPolicy(OverflowAction.OverwriteAsNeeded, 0);
+                FMEventLog.MaximumKilobytes = 16384; // 16 meg
+            }
+            catch (NotSupportedException) { } // Mono's event log keeps its own size policy
         }
 
         private void TopForm_Load(object sender, EventArgs e)
@@ -1060,7 +1064,7 @@ namespace DalraLix
 
         private void SQLGridDisplay()
         {
-            SqlData temp = new SqlData();
+            DBView temp = new DBView();
                     temp.ShowDialog();
             bSqlDataBusy = false;
         }

@@ -144,6 +144,7 @@ namespace DalraLix
             this.groupBox.Name = "groupBox";
             this.groupBox.Size = new Size(116, 20);
             this.groupBox.TabIndex = 8;
+            this.OKbutton.DialogResult = DialogResult.OK;
             this.OKbutton.Location = new Point(6, 163);
             this.OKbutton.Name = "OKbutton";
             this.OKbutton.Size = new Size(75, 23);

@@ -102,7 +102,7 @@ namespace DalraLix
             // only initialized if it was NOT built in derived class
             switch (m_dbType)
             {
-                case WelvevikDBType.None:
+                case WelvevikDBType.none:
                     break;
                 #region Sql
                 case WelvevikDBType.Sql:
@@ -148,7 +148,7 @@ namespace DalraLix
             // only initialized if it was NOT built in derived class
             switch (m_dbType)
             {
-                case WelvevikDBType.None:
+                case WelvevikDBType.none:
                     break;
                 #region Sql
                 case WelvevikDBType.Sql:
@@ -191,7 +191,7 @@ namespace DalraLix
             // only initialized if it was NOT built in derived class
             switch (m_dbType)
             {
-                case WelvevikDBType.None:
+                case WelvevikDBType.none:
                     break;
                 #region Sql
                 case WelvevikDBType.Sql:
