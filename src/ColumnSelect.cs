@@ -6,8 +6,8 @@ using System.Windows.Forms;
 namespace DalraLix
 {
     /// <summary>
-    /// One check box per list column, from the Groups entries' visibility flags. UpdateListDisplay
-    /// writes the boxes back into the flags of every entry.
+    /// One check box per list column, from the Groups entries' visibility flags as the list shows
+    /// them now. UpdateListDisplay writes the boxes back into the flags of every entry.
     /// </summary>
     internal class ColumnSelect : Form
     {
@@ -24,6 +24,7 @@ namespace DalraLix
         internal ColumnSelect()
         {
             InitializeComponent();
+            ProgramMain.topForm.listViewClass.saveColumnLayout();
             foreach (Groups entry in TopForm.groups)
             {
                 bool[] visible = { entry.CartName_Visible, entry.CartStatus_Visible, entry.Time_OL_Visible, entry.Group_ID_Visible,

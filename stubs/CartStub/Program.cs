@@ -177,10 +177,11 @@ static class Program
         return c >= 0 ? host.Substring(0, c) : host;
     }
 
-    // the 33 fields the Fleet Manager's loadParaButton_Click reads
+    // the 33 fields the Fleet Manager's loadParaButton_Click reads, and an empty 34th that takes the
+    // NULs its Decrypt leaves after the text
     static string Parameters(string host)
     {
-        var p = Enumerable.Repeat("", 33).ToArray();
+        var p = Enumerable.Repeat("", 34).ToArray();
         p[0] = host;
         lock (Gate)
         {

@@ -116,6 +116,9 @@ namespace DalraLix.Tests
         internal static void CheckIn(string text, int port = 1223)
         {
             Get("http://127.0.0.1:" + port + "/Checkin/" + Encrypt(text));
+            // The listener answers before it reads the check-in, and is busy until it has.
+            for (int i = 0; i < 100 && CheckinServer.checkin_listener_busy; i++)
+                Thread.Sleep(20);
         }
 
         internal static string Cart(string name, int status, string user = "nurse", int capacity = 90, int cycles = 300, string start = "2024-01-01")
