@@ -22,11 +22,25 @@ namespace DalraLix.Tests
     static class Fleet
     {
         internal static readonly string Dir = Path.Combine(Path.GetTempPath(), "fmtest-" + Guid.NewGuid().ToString("N"));
-        static readonly Lazy<TopForm> started = new Lazy<TopForm>(Start);
+        static TopForm started;
 
-        internal static TopForm Form { get { return started.Value; } }
+        internal static TopForm Form
+        {
+            get
+            {
+                lock (Dir)
+                    return started ?? (started = Start(true));
+            }
+        }
 
-        static TopForm Start()
+        /// <summary>Starts the Fleet Manager again after a test closed it, as a user would.</summary>
+        internal static void Restart()
+        {
+            lock (Dir)
+                started = Start(false);
+        }
+
+        static TopForm Start(bool firstStart)
         {
             Directory.CreateDirectory(Dir);
             Environment.CurrentDirectory = Dir;
@@ -40,8 +54,11 @@ namespace DalraLix.Tests
             ui.SetApartmentState(ApartmentState.STA);
             ui.IsBackground = true;
             ui.Start();
-            Answer<Form>(f => f.DialogResult = DialogResult.Yes, wait: false);
-            Answer<DBPrompt>(p => { Field<RadioButton>(p, "liteButton").Checked = true; Field<Button>(p, "okButton").PerformClick(); }, wait: false);
+            if (firstStart)
+            {
+                Answer<Form>(f => f.DialogResult = DialogResult.Yes, "DBInfo");
+                Answer<DBPrompt>(p => { Field<RadioButton>(p, "liteButton").Checked = true; Field<Button>(p, "okButton").PerformClick(); });
+            }
             ready.WaitOne(30000);
             // The first tick, at start, starts the check-in listener; later refreshes are run by the tests.
             for (int i = 0; i < 200 && (ProgramMain.topForm.checkinServer == null || !ProgramMain.topForm.checkinServer.checkinServerListening); i++)
@@ -59,13 +76,13 @@ namespace DalraLix.Tests
         }
 
         /// <summary>Waits for a modal dialog of type T and answers it on the UI thread.</summary>
-        internal static void Answer<T>(Action<T> answer, bool wait = true) where T : Form
+        internal static void Answer<T>(Action<T> answer, string title = null) where T : Form
         {
             for (int i = 0; i < 300; i++)
             {
                 Thread.Sleep(50);
                 T dialog = null;
-                Action find = () => dialog = Application.OpenForms.Cast<Form>().OfType<T>().FirstOrDefault(f => f.Modal);
+                Action find = () => dialog = Application.OpenForms.Cast<Form>().OfType<T>().FirstOrDefault(f => f.Modal && (title == null || f.Text == title));
                 if (ProgramMain.topForm == null || !ProgramMain.topForm.IsHandleCreated)
                     continue;
                 ProgramMain.topForm.Invoke(find);
@@ -137,6 +154,13 @@ namespace DalraLix.Tests
         {
             var tick = typeof(TopForm).GetMethod("heartbeatTimer_Tick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             On(() => tick.Invoke(Form, new object[] { null, EventArgs.Empty }));
+        }
+
+        /// <summary>Waits for the refresh's background save to the database to end.</summary>
+        internal static void WaitForSave()
+        {
+            for (int i = 0; i < 200 && CartsCopy.bDBBusy; i++)
+                Thread.Sleep(50);
         }
 
         internal static ListViewItem Row(string name)
