@@ -18,4 +18,4 @@ fi
 mysql -e "CREATE USER IF NOT EXISTS 'fleet'@'127.0.0.1' IDENTIFIED BY 'fleet'; GRANT ALL ON *.* TO 'fleet'@'127.0.0.1';"
 
 export MONO_EVENTLOG_TYPE="local:$(mktemp -d)"
-xvfb-run -a dotnet test tests/DalraLix.Tests
+timeout 1800 xvfb-run -a dotnet test tests/DalraLix.Tests

@@ -1066,6 +1066,8 @@ namespace DalraLix
         {
             DBView temp = new DBView();
                     temp.ShowDialog();
+            // Under Mono the modal loop on this thread disables the program's windows and leaves them so.
+            Invoke(new MethodInvoker(() => { foreach (Form f in Application.OpenForms) f.Enabled = true; }));
             bSqlDataBusy = false;
         }
 

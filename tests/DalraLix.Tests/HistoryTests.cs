@@ -106,6 +106,7 @@ namespace DalraLix.Tests
             for (int i = 0; i < 100 && TopForm.bSqlDataBusy; i++)
                 Thread.Sleep(50);
             Assert.False(TopForm.bSqlDataBusy);
+            Assert.True(Fleet.On(() => form.Enabled && form.cartConfig.Enabled));
         }
     }
 }
