@@ -92,17 +92,27 @@ namespace DalraLix.Tests
                 view = Fleet.On(() => Application.OpenForms.OfType<DBView>().FirstOrDefault());
             }
             Assert.NotNull(view);
-            view.Invoke(new Action(() =>
+            try
             {
-                DataGridView grid = view.dataGridView1;
-                Assert.True(grid.ColumnHeadersVisible);
-                Assert.Equal(stored, grid.Rows.Count);
-                DataGridViewRow rpd = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["cartname"].Value == "rp-d");
-                Assert.Equal("Recharging", rpd.Cells["status"].Value);
-                Assert.Equal("25", rpd.Cells["capacity"].Value.ToString());
-                Assert.Equal("nurse", rpd.Cells["loggin"].Value);
-                view.Close();
-            }));
+                // The grid is filled while the view loads, on its own thread.
+                int shown = 0;
+                for (int i = 0; i < 100 && shown != stored; i++, Thread.Sleep(50))
+                    shown = (int)view.Invoke(new Func<int>(() => view.dataGridView1.Rows.Count));
+                Assert.Equal(stored, shown);
+                view.Invoke(new Action(() =>
+                {
+                    DataGridView grid = view.dataGridView1;
+                    Assert.True(grid.ColumnHeadersVisible);
+                    DataGridViewRow rpd = grid.Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["cartname"].Value == "rp-d");
+                    Assert.Equal("Recharging", rpd.Cells["status"].Value);
+                    Assert.Equal("25", rpd.Cells["capacity"].Value.ToString());
+                    Assert.Equal("nurse", rpd.Cells["loggin"].Value);
+                }));
+            }
+            finally
+            {
+                view.Invoke(new Action(() => view.Close()));
+            }
             for (int i = 0; i < 100 && TopForm.bSqlDataBusy; i++)
                 Thread.Sleep(50);
             Assert.False(TopForm.bSqlDataBusy);
