@@ -132,6 +132,7 @@ namespace DalraLix.Tests
             Fleet.Refresh();
             Fleet.WaitForSave();
             Assert.Equal(1, Fleet.On(() => form.dataStore.getDBInt("SELECT COUNT(*) FROM CartName WHERE cartname = 'maria-1'")));
+            Assert.Contains("maria-1", HistoryTests.Column(HistoryTests.Report<BattCapReportForm1>("BattCapButton"), "cartname"));
 
             Prompt(p => { Fleet.Field<RadioButton>(p, "liteButton").Checked = true; Click(p, "okButton"); });
             Assert.Equal(WelvevikDBType.Sqlite, form.dataStore.dbType);

@@ -30,7 +30,7 @@ namespace DalraLix.Tests
             return Fleet.On(() => ((ToolStripMenuItem)Fleet.Form.menuStrip1.Items[3]).DropDownItems[item]);
         }
 
-        static DataTable Report<T>(string button, params Action[] more) where T : ReportForm
+        internal static DataTable Report<T>(string button, params Action[] more) where T : ReportForm
         {
             Fleet.WithDialogs(() => HistoryMenu(3).PerformClick(), new Action[] {
                 () => Fleet.Answer<ReportSel>(r => { Fleet.Field<RadioButton>(r, button).Checked = true; Fleet.Field<Button>(r, "okButton").PerformClick(); }) }
@@ -44,7 +44,7 @@ namespace DalraLix.Tests
             });
         }
 
-        static string[] Column(DataTable t, string name)
+        internal static string[] Column(DataTable t, string name)
         {
             return t.Rows.Cast<DataRow>().Select(r => r[name].ToString()).ToArray();
         }
