@@ -193,7 +193,9 @@ static class Program
             }
             else
             {
-                p[3] = cart?.F[8] ?? ""; p[4] = cart?.F[11] ?? "";
+                p[3] = cart?.F[8] ?? "";
+                // the battery date as the configuration carries it (CartConfig sends it as MMM-dd-yy)
+                p[4] = cart != null && DateTime.TryParse(cart.F[11], out DateTime battery) ? battery.ToString("MMM-dd-yy") : "";
                 p[6] = fmHost; p[32] = fmPort;
             }
             if (cart != null)

@@ -15,10 +15,10 @@ namespace DalraLix.Tests
         Process cartStub;
         readonly List<string> heard = new List<string>();
 
-        void StartCarts(string ports)
+        void StartCarts(string ports, string units = "")
         {
             string exe = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(new Uri(typeof(ConfigTests).Assembly.CodeBase).LocalPath), "../../../../../stubs/CartStub/bin/Debug/net48/CartStub.exe"));
-            cartStub = Process.Start(new ProcessStartInfo("mono", exe + " --listen " + ports + " --fm 127.0.0.1:9")
+            cartStub = Process.Start(new ProcessStartInfo("mono", exe + " --listen " + ports + " --fm 127.0.0.1:9 " + units)
                 { UseShellExecute = false, RedirectStandardOutput = true, RedirectStandardInput = true });
             cartStub.OutputDataReceived += (s, e) => { if (e.Data != null) lock (heard) heard.Add(e.Data); };
             cartStub.BeginOutputReadLine();
@@ -86,11 +86,13 @@ namespace DalraLix.Tests
         [Fact]
         public void ViewCartParametersFillsTheDialogFromTheCart()
         {
-            StartCarts("80,1223");
+            StartCarts("80,1223", "cart=[::1],7,alice,95,300,12.6,1.0,5:00,0,1.0,1.0,2024-03-05");
             Fleet4();
             Select("[::1]", "G", currSelectionType.Cart);
             Fleet.On(() =>
             {
+                form.cartConfig.loadParaButton.PerformClick();
+                Assert.Equal(new DateTime(2024, 3, 5), form.cartConfig.battStartDateTimePicker.Value.Date);
                 form.cartConfig.pin2ComboBox.SelectedItem = "K";
                 form.cartConfig.rechgMsgDispTimeComboBox.SelectedItem = "10 seconds";
                 form.cartConfig.hibernateComboBox.SelectedItem = "True";
