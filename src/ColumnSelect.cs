@@ -24,17 +24,16 @@ namespace DalraLix
         internal ColumnSelect()
         {
             InitializeComponent();
+            // saveColumnLayout gives every entry the same layout, so the first entry holds it.
             ProgramMain.topForm.listViewClass.saveColumnLayout();
-            foreach (Groups entry in TopForm.groups)
-            {
-                bool[] visible = { entry.CartName_Visible, entry.CartStatus_Visible, entry.Time_OL_Visible, entry.Group_ID_Visible,
-                    entry.UserName_Visible, entry.Batt_Start_Visible, entry.Batt_Cycles_Visible, entry.Cycles_Per_Day_Visible,
-                    entry.Repl_Batt_Visible, entry.Batt_Cap_Visible, entry.Volts_Visible, entry.Current_Visible,
-                    entry.Runtime_Remaining_Visible, entry.CycleXtnder_Visible, entry.HeartbeatInterval_Visible,
-                    entry.CCC_Version_Visible, entry.Adapter_Version_Visible, entry.WarnDisplayTime_Visible };
-                for (int i = 0; i < visible.Length; i++)
-                    columnCheckBoxes[i].Checked = visible[i];
-            }
+            Groups entry = TopForm.groups[0];
+            bool[] visible = { entry.CartName_Visible, entry.CartStatus_Visible, entry.Time_OL_Visible, entry.Group_ID_Visible,
+                entry.UserName_Visible, entry.Batt_Start_Visible, entry.Batt_Cycles_Visible, entry.Cycles_Per_Day_Visible,
+                entry.Repl_Batt_Visible, entry.Batt_Cap_Visible, entry.Volts_Visible, entry.Current_Visible,
+                entry.Runtime_Remaining_Visible, entry.CycleXtnder_Visible, entry.HeartbeatInterval_Visible,
+                entry.CCC_Version_Visible, entry.Adapter_Version_Visible, entry.WarnDisplayTime_Visible };
+            for (int i = 0; i < visible.Length; i++)
+                columnCheckBoxes[i].Checked = visible[i];
         }
 
         internal void UpdateListDisplay()
