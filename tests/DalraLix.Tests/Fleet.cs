@@ -149,9 +149,11 @@ namespace DalraLix.Tests
                 return CheckinServer.carts.FirstOrDefault(c => c.cartName == name);
         }
 
-        /// <summary>The refresh: one tick of TopForm's heartbeat timer.</summary>
+        /// <summary>The refresh: one tick of TopForm's heartbeat timer. A tick skips the save while an
+        /// earlier one still runs, so it first waits for that save to end.</summary>
         internal static void Refresh()
         {
+            WaitForSave();
             var tick = typeof(TopForm).GetMethod("heartbeatTimer_Tick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
             On(() => tick.Invoke(Form, new object[] { null, EventArgs.Empty }));
         }
