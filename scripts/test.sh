@@ -18,4 +18,6 @@ fi
 mysql -e "CREATE USER IF NOT EXISTS 'fleet'@'127.0.0.1' IDENTIFIED BY 'fleet'; GRANT ALL ON *.* TO 'fleet'@'127.0.0.1';"
 
 export MONO_EVENTLOG_TYPE="local:$(mktemp -d)"
-timeout 1800 xvfb-run -a dotnet test tests/DalraLix.Tests
+export ALSA_CONFIG_PATH="$PWD/scripts/alsa-null.conf"
+# A test that hangs is ended after 5 minutes and named, rather than the whole run timing out unnamed.
+timeout 1800 xvfb-run -a dotnet test tests/DalraLix.Tests --blame-hang-timeout 5m --blame-hang-dump-type none
