@@ -295,6 +295,8 @@ namespace DalraLix
                         }
                         catch
                         {
+                            SystemSounds.Exclamation.Play();
+                            ProgramMain.topForm.FMEventLog.WriteEntry("ProcessRequestException: ", EventLogEntryType.Error, 10);
                         }
                     
             }   

@@ -385,8 +385,8 @@ namespace DalraLix
         /// </summary>
         internal bool Batt_Cycles_Visible
         {
-            get { return cyc_per_day_visible; }
-            set { cyc_per_day_visible = value; }
+            get { return batt_cycle_visible; }
+            set { batt_cycle_visible = value; }
         }// end property to Batt_Cycles_Visible
 
         /// <summary>
@@ -395,8 +395,8 @@ namespace DalraLix
         /// </summary>
         internal int Batt_Cycles_Pos
         {
-            get { return cyc_per_day_pos; }
-            set { cyc_per_day_pos = value; }
+            get { return batt_cycle_pos; }
+            set { batt_cycle_pos = value; }
         }// end property to Batt_Cycles_Pos
         /// <summary>
         /// get:    retrieve the visibility state of the column titled Cycles_Per_Day
@@ -404,8 +404,8 @@ namespace DalraLix
         /// </summary>
         internal bool Cycles_Per_Day_Visible
         {
-            get { return batt_cycle_visible; }
-            set { batt_cycle_visible = value; }
+            get { return cyc_per_day_visible; }
+            set { cyc_per_day_visible = value; }
         }// end property to Cycles_Per_Day_Visible
 
         /// <summary>
@@ -414,8 +414,8 @@ namespace DalraLix
         /// </summary>
         internal int Cycles_Per_Day_Pos
         {
-            get { return batt_cycle_pos; }
-            set { batt_cycle_pos = value; }
+            get { return cyc_per_day_pos; }
+            set { cyc_per_day_pos = value; }
         }// end property to Cycles_Per_Day_Pos
 
         /// <summary>

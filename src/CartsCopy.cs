@@ -41,8 +41,9 @@ namespace DalraLix
     }
 
     /// <summary>
-    /// Runs on the worker thread with its own database connection; any exception is only traced,
-    /// and the flag is cleared afterward in every case so later saves are not blocked forever.
+    /// Runs on the worker thread with its own database connection; any exception is traced and the
+    /// connection closed, and the flag is cleared afterward in every case so later saves are not
+    /// blocked forever.
     /// </summary>
     internal void CopyToDB(Object data)
     {
@@ -81,6 +82,8 @@ namespace DalraLix
       catch (Exception e)
 	{
 	  Trace.WriteLine("CopyToDB exception: " + e.Message);
+	  if (tmpDB != null)
+	    tmpDB.DisConnect(false);
 	}
 
       dbcartsCopy.Clear();
@@ -248,7 +251,7 @@ namespace DalraLix
 		      // Prior status is updated after logging, so each change is logged once.
 		      c.priorCartStatus = c.currentCartStatus;
 					
-		      if (c.currentCartStatus == CartStatus.Off_Line)
+		      if ((c.currentCartStatus == CartStatus.Off_Line) || (c.currentCartStatus == CartStatus.More_1_Hr) || (c.currentCartStatus == CartStatus.More_4_Hrs))
 			{
 			  OK = OK + c.cartName + "     " +w.groupID+",";
 			}
@@ -261,7 +264,7 @@ namespace DalraLix
 		}
 
 	      // Each entry ends with a comma, so Split leaves one empty trailing element; the counts
-	      // subtract 1 for it. E.g. "A     1,B     2," splits into 3 parts, shown as 2.
+	      // and the rows leave it out. E.g. "A     1,B     2," splits into 3 parts, shown as 2.
 	      char[] spl = new char[] { ',' };
 	      battlow = BLOW.Split(spl);
 	      off = OK.Split(spl);
@@ -275,12 +278,12 @@ namespace DalraLix
 	      ProgramMain.topForm.tabPage1.Text = "OFFLINE ( " + offLength.ToString() + " )";
 	      ProgramMain.topForm.tabPage2.Text = "BAT LOW ( " + battlowLength.ToString() + " )";
 				
-	      for (int i = 0; i < battlow.Length; i++)
+	      for (int i = 0; i < battlowLength; i++)
 		{
 		  ProgramMain.topForm.BLVIEW.Items.Add(battlow[i]);
 		}
 
-	      for (int o = 0; o < off.Length; o++)
+	      for (int o = 0; o < offLength; o++)
 		{
 		  ProgramMain.topForm.OFFVIEW.Items.Add(off[o]);
 		}

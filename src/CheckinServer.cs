@@ -223,6 +223,7 @@ namespace DalraLix
             }
             catch (Exception)
             {
+                checkin_listener_busy = false;
             }
         }
 
@@ -248,6 +249,8 @@ namespace DalraLix
             csDecrypt.Read(decrypted, 0, decrypted.Length);
 
             string cleartext = Encoding.UTF8.GetString(decrypted);
+            csDecrypt.Dispose();
+            tdesProvider.Dispose();
             return cleartext;
         }
 

@@ -102,10 +102,14 @@ namespace DalraLix
             this.Close();
         }
 
+        // Each type's handler acts only when its button is checked; going back to the saved type
+        // shows the saved values again.
         private void liteButton_CheckedChanged(object sender, System.EventArgs e)
         {
+            if (!liteButton.Checked)
+                return;
             this.ServerPrompt.Text = "SQLite File:";
-            this.serverBox.Text = "FManalytics.db";
+            this.serverBox.Text = (m_dbt == WelvevikDBType.Sqlite) ? m_dbServer : "FManalytics.db";
             this.UserBox.Text = "";
             this.PasswdBox.Text = "";
             this.UserBox.Enabled = false;
@@ -114,12 +118,20 @@ namespace DalraLix
 
         private void SQLButton_CheckedChanged(object sender, System.EventArgs e)
         {
+            if (!SQLButton.Checked)
+                return;
+            this.ServerPrompt.Text = "SQL Server:";
             if(m_dbt != WelvevikDBType.Sql)
             {
-                this.ServerPrompt.Text = "SQL Server:";
                 this.serverBox.Text = "";
                 this.UserBox.Text = "";
                 this.PasswdBox.Text = "";
+            }
+            else
+            {
+                this.serverBox.Text = m_dbServer;
+                this.UserBox.Text = m_dbUser;
+                this.PasswdBox.Text = m_dbPasswd;
             }
             this.UserBox.Enabled = true;
             this.PasswdBox.Enabled = true;
@@ -127,12 +139,20 @@ namespace DalraLix
 
         private void MySQLButton_CheckedChanged(object sender, System.EventArgs e)
         {
+            if (!MySQLButton.Checked)
+                return;
+            this.ServerPrompt.Text = "MySQL Server:";
             if (m_dbt != WelvevikDBType.mySql)
             {
-                this.ServerPrompt.Text = "MySQL Server:";
                 this.serverBox.Text = "";
                 this.UserBox.Text = "";
                 this.PasswdBox.Text = "";
+            }
+            else
+            {
+                this.serverBox.Text = m_dbServer;
+                this.UserBox.Text = m_dbUser;
+                this.PasswdBox.Text = m_dbPasswd;
             }
             this.UserBox.Enabled = true;
             this.PasswdBox.Enabled = true;

@@ -14,7 +14,10 @@ namespace DalraLix
         }
         private void Form1_Closing(object sender, CancelEventArgs e)
         {
-            // Cancelling the close keeps the form and its grid for reuse.
+            // Cancelling a user's close keeps the form and its grid for reuse; an exit or a
+            // shutdown closes it.
+            if (e is FormClosingEventArgs closing && closing.CloseReason != CloseReason.UserClosing)
+                return;
             this.Hide();
             e.Cancel = true;
         }

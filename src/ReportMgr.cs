@@ -57,7 +57,7 @@ namespace DalraLix
 
                         ProgramMain.topForm.listViewClass.listView.Cursor = tempCursor;
                     }
-
+                    cartSelDlg.Dispose();
                 }
                 else if (rptSelDlg.BattCycButton.Checked == true)
                 {
@@ -130,6 +130,7 @@ namespace DalraLix
                     ProgramMain.topForm.listViewClass.listView.Cursor = tempCursor;
                 }
             }
+            rptSelDlg.Dispose();
         }
     }
 }

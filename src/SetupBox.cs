@@ -67,6 +67,8 @@ namespace DalraLix
                     this.colorSelectIndex = group.ColorSelectIndex;
                     this.textBoxcp.Text = group.CommPort;
                 }
+            }
+                // The help strings are registered whether or not the data file exists yet.
                 this.helpProvider1.SetShowHelp((Control)this.statusChgNotificationCheckBox, true);
                 this.helpProvider1.SetHelpString((Control)this.statusChgNotificationCheckBox, "This enables a chime sound notification when a cart\x2019s status has changed");
                 string str = "Two font sizes are available for the display of the cart\x2019s parameters when in List View mode.\nThe default smaller size allows more columns to be presented without requiring horizontal scrolling and the larger size is easier to read.  Selection is made by clicking on the appropriate radio button and then pressing the SAVE and CLOSE button to cause the new font size to take effect.";
@@ -78,7 +80,6 @@ namespace DalraLix
                 this.helpProvider1.SetHelpString((Control)this.colorSchemeComboBox, "The Fleet Manager has a number of pre-defined background color and header coloring schemes.  The default scheme is called Silver Fox.\nOther color schemes may be viewed and saved by selecting the color scheme from the drop-down list on the Color Scheme combobox control");
                 this.helpProvider1.SetShowHelp((Control)this.heartbeatIntervalComboBox, true);
                 this.helpProvider1.SetHelpString((Control)this.heartbeatIntervalComboBox, "The Fleet Manager collects inputs from properly configured carts and updates the main screen periodically.  The period for collecting the information is called the Refresh Interval.  By default the interval is set at one minute but for larger cart populations and/or slower networks (e.g. those communicating via a Virtual Private Network), longer refresh intervals are selectable");
-            }
             ComPort = textBoxcp.Text;
             LastComPort = ComPort;
         }
@@ -111,6 +112,7 @@ namespace DalraLix
                     backgroundColor = group.Back_Color;
                     headerColor = group.Header_Color;
                     this.colorSelectIndex = group.ColorSelectIndex;
+                    this.colorSchemeComboBox.SelectedIndex = group.ColorSelectIndex;
                 }
             }
             ProgramMain.topForm.setupBox.Visible = false;
@@ -149,8 +151,7 @@ namespace DalraLix
             this.strHeartbeatInterval = this.heartbeatIntervalComboBox.Text;
             if (textBoxcp.Text == "" || textBoxcp.Text == " " || textBoxcp.Text == null)
                 textBoxcp.Text = "80";
-            else
-                ComPort = textBoxcp.Text;
+            ComPort = textBoxcp.Text;
             ProgramMain.topForm.getGroups();
             foreach (Groups group in TopForm.groups)
             {

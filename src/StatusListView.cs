@@ -11,6 +11,7 @@ using static DalraLix.TopForm;
 using System.Diagnostics;
 using System.Collections;
 using System.Drawing.Imaging;
+using System.Linq;
 using System.Linq.Expressions;
 using System.Security.Cryptography;
 using System.Security.Policy;
@@ -366,16 +367,18 @@ namespace DalraLix
             // still runs with an empty rectangle.
             if (e.Bounds.Width != 0)
             {
-                // headerFont is made here and later used for subitem fonts in UpdateListView, so
-                // it stays null until a header has been drawn.
+                // headerFont is made here, once per size, and later used for subitem fonts in
+                // UpdateListView, so it stays null until a header has been drawn.
                 if (this.smallfont)
                 {
-                    headerFont = new Font("Microsoft Sans Serif", 9, FontStyle.Bold);
+                    if (headerFont == null || headerFont.Size != 9)
+                        headerFont = new Font("Microsoft Sans Serif", 9, FontStyle.Bold);
                     e.Graphics.DrawString(e.Header.Text, headerFont, Brushes.White, e.Bounds, sf);
                 }
                 if (this.largefont)
                 {
-                    headerFont = new Font("Microsoft Sans Serif", 12, FontStyle.Bold);
+                    if (headerFont == null || headerFont.Size != 12)
+                        headerFont = new Font("Microsoft Sans Serif", 12, FontStyle.Bold);
                     e.Graphics.DrawString(e.Header.Text, headerFont, Brushes.White, e.Bounds, sf);
                 }
             }
@@ -490,9 +493,11 @@ namespace DalraLix
                                 if (!bRedraw)
                                 {
                                     Trace.WriteLine("doCopy -redraw");
-                                    // The FindItemWithText search is skipped on an empty list.
+                                    // The row is found by the cart its Tag holds, so a name that
+                                    // begins another cart's name or equals a cell of another row
+                                    // does not match it. The search is skipped on an empty list.
                                     if (listView.Items.Count != 0)
-                                        lvItem = listView.FindItemWithText(c.cartName, true, 0);
+                                        lvItem = listView.Items.Cast<ListViewItem>().FirstOrDefault(i => ((CartInfo)i.Tag).cartName == c.cartName);
                                 }
 
                                 if (lvItem == null)
@@ -691,8 +696,7 @@ namespace DalraLix
                         }
                     }
 
-                    // EndUpdate and the sorter restore are skipped if an exception is thrown,
-                    // leaving the list in update mode with no sorter.
+                    // An exception ends the update and restores the sorter in the catch below.
                     listView.EndUpdate();
 
                     listView.Refresh();
@@ -700,6 +704,8 @@ namespace DalraLix
                 }
                 catch (Exception x)
                 {
+                    listView.EndUpdate();
+                    listView.ListViewItemSorter = itemSort;
                     MessageBox.Show("ListView Error  " + x.Message);
                 }
             }

@@ -73,9 +73,9 @@ namespace DalraLix
                 return; // Sanity.
             }
 
-            // Only group nodes have a null Tag, because cart nodes carry their CartInfo. A cart
-            // dropped on another cart is ignored.
-            if (currentNode.Tag != null)
+            // Only group nodes under "Carts" have a null Tag, because cart nodes carry their
+            // CartInfo. A cart dropped on another cart or on a wall-unit node is ignored.
+            if (currentNode.Tag != null || !isCart(currentNode))
             {
                 bMoving = false;
                 return;
@@ -190,8 +190,8 @@ namespace DalraLix
                     TreeNode noden = treeView.SelectedNode;
                     string groupstr = nodeText;
                     int nlevel = nodeLevel;
-                    // A leaf is a cart, so its own name is not part of the group path.
-                    if (treeView.SelectedNode.Nodes.Count == 0)
+                    // A node with a Tag is a cart, so its own name is not part of the group path.
+                    if (treeView.SelectedNode.Tag != null)
                         groupstr = "";
                     // Adds ancestor names up to, but not including, level 0. For example,
                     // selecting group Floor2 at level 2 under North gives "North/Floor2".
@@ -208,9 +208,9 @@ namespace DalraLix
                         }
                     }
                     ProgramMain.topForm.cartsCopyClass.groupFilter = groupstr;
-                    // A leaf means one cart. A childless node at the root means all carts. Any
-                    // other node is a group.
-                    if (treeView.SelectedNode.Nodes.Count == 0)
+                    // A node with a Tag means one cart. The root means all carts. Any other node,
+                    // with or without carts, is a group.
+                    if (treeView.SelectedNode.Tag != null)
                     {
                         ProgramMain.topForm.listViewClass.selected_cartName = nodeText;
                         ProgramMain.topForm.currSelType = currSelectionType.Cart;
@@ -258,6 +258,7 @@ namespace DalraLix
                     // Opened as a modal dialog, so this handler does not return until the dialog
                     // closes.
                     cfg.ShowDialog();
+                    cfg.Dispose();
                 }
             }
             else if (treeView.SelectedNode != null)
@@ -360,7 +361,9 @@ namespace DalraLix
                         int idx = 7;
 
                         string grp = ci.groupID;
-                        if (grp != null)
+                        // No group, or the empty group of a cart dropped on the root, places the
+                        // cart under "Carts".
+                        if (!String.IsNullOrEmpty(grp))
                         {
                             // Get the group names
                             char[] delimiters = new char[] { '/' };
@@ -526,8 +529,9 @@ namespace DalraLix
             }
             catch (Exception e)
             {
-                // Any failure while rebuilding is reported in a message box and not passed on. In
-                // that case EndUpdate is not reached.
+                // Any failure while rebuilding ends the update and is reported in a message box,
+                // not passed on.
+                treeView.EndUpdate();
                 MessageBox.Show("TreeView Error  " + e.Message);
             }
         }

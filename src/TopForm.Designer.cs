@@ -694,7 +694,11 @@ namespace DalraLix
                     }
                     sql_con.Close();
                 }
-                catch { }
+                catch (Exception ex)
+                {
+                    sql_con.Close();
+                    FMEventLog.WriteEntry("initialStart: " + ex.Message, EventLogEntryType.Error, 10);
+                }
             }
         }
 

@@ -80,7 +80,7 @@ namespace DalraLix
                 groupid = this.groupBox.Text,
                 unitName = this.WallUnitNameBox.Text,
                 userName = this.UserNameBox.Text,
-                userdisplayhight = int.Parse(this.screenHeightBox.Text)
+                userdisplayhight = int.TryParse(this.screenHeightBox.Text, out int height) ? height : 0
             };
         }
 

@@ -49,8 +49,9 @@ namespace DalraLix
                 char[] splitchar = { '&' };
                 FileStream fss = File.Open(filename,FileMode.Open, FileAccess.Read);
                 
-                int len = fss.ReadByte();
-                fss.Read(theBytes, 0, len);
+                // The length byte wraps past 255, so the text is read to the end of the file.
+                fss.ReadByte();
+                int len = fss.Read(theBytes, 0, theBytes.Length - 1);
                 fss.Close();
                 theBytes[len] = 0;
                 encostring = System.Text.Encoding.ASCII.GetString(theBytes);

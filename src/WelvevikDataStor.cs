@@ -2,6 +2,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using System.Diagnostics;
+using System.Globalization;
 using System.Data.SqlClient;
 using System.Data.SQLite;
 using MySql.Data.MySqlClient;
@@ -108,7 +109,8 @@ namespace DalraLix
                 case WelvevikDBType.Sql:
                     // Pooling is off, so closing the connection really closes it. That lets
                     // VerifyDB drop and reopen after creating a database.
-                    m_connectionString = "Data Source = " + m_dataSource + ";Integrated Security=True;Pooling=False;";
+                    // Windows login is used only without a username; with one, the given SQL login is used.
+                    m_connectionString = "Data Source = " + m_dataSource + ";Integrated Security=" + (m_username == "") + ";Pooling=False;";
                   
                     // Credentials are added only for a non-empty username. A null username is not
                     // equal to "" and still goes through, producing "uid = ;".
@@ -152,7 +154,7 @@ namespace DalraLix
                     break;
                 #region Sql
                 case WelvevikDBType.Sql:
-                    m_connectionString = "Data Source = " + m_dataSource + ";Integrated Security=True;Pooling=False;";
+                    m_connectionString = "Data Source = " + m_dataSource + ";Integrated Security=" + (m_username == "") + ";Pooling=False;";
 
                     if (m_username != "")
                         m_connectionString += " uid = " + m_username + "; pwd = " + m_passwd + ";";
@@ -195,7 +197,7 @@ namespace DalraLix
                     break;
                 #region Sql
                 case WelvevikDBType.Sql:
-                    m_connectionString = "Data Source = " + source + ";Integrated Security=True;Pooling=False;";
+                    m_connectionString = "Data Source = " + source + ";Integrated Security=" + (m_username == "") + ";Pooling=False;";
 
                     if (m_username != "")
                         m_connectionString += " uid = " + m_username + "; pwd = " + m_passwd + ";";
@@ -239,10 +241,8 @@ namespace DalraLix
             // not exist" and "Unknown database" messages to 11.
             if (icode == 11)      // database doesn't exist
             {
-                // The created name is fixed and does not come from m_database, so a later
-                // reconnect through buildConnStr() only finds the new database when m_database
-                // holds this same name.
-                string s = "CREATE DATABASE WelvevikDatabase";
+                // The configured name is created, so the reconnect through buildConnStr() finds it.
+                string s = "CREATE DATABASE " + m_database;
                 DialogResult dr;
                 dr = MessageBox.Show("Database " + dataSource + " does not exist. Do you wish to create it?", "WelvevikDataStore", MessageBoxButtons.YesNo);
                 if (dr == DialogResult.Yes)
@@ -489,6 +489,7 @@ namespace DalraLix
                         default:
                             break;
                     }
+                    ret = !m_bConnected;
                 }
             }
             catch (Exception e)
@@ -779,7 +780,7 @@ namespace DalraLix
                           + ci.current + "','"
                           + ci.volts + "','"
                           + sqlQuote(Convert.ToString(ci.cycleXtrLevel)) + "','"
-                          + ci.cycsPerDay + "','"
+                          + ci.cycsPerDay.ToString(CultureInfo.InvariantCulture) + "','"
                           + ci.elapsedTime + "')");
                     bTime = true;
                     retval = true;
@@ -816,7 +817,7 @@ namespace DalraLix
                            + ci.current + "','"
                            + ci.volts + "','"
                            + sqlQuote(Convert.ToString(ci.cycleXtrLevel)) + "','"
-                           + ci.cycsPerDay + "','"
+                           + ci.cycsPerDay.ToString(CultureInfo.InvariantCulture) + "','"
                            + ci.elapsedTime + "')");
                         bTime = true;
                         retval = true;
@@ -861,8 +862,8 @@ namespace DalraLix
                     }
 
                     // Update first and insert only when no row was changed, so each cart keeps one
-                    // BatteryStats row. UserID is written only on the insert.
-                    if (ExecuteNonQuery("UPDATE BatteryStats SET BatteryStartDate = '" + ci.battStartDate.ToString("yyyy-MM-dd HH:mm:ss") + "',BatteryReplDate = '" + ci.battReplDate.ToString("yyyy-MM-dd HH:mm:ss") + "',BatteryCycles = '" + ci.battCycles.ToString() + "',CartStatus = '" + ((int)ci.currentCartStatus).ToString() + "',RechargeID = '" + rechargeid.ToString() + "',BatteryCapacity= '"+ci.battCapacity+"' WHERE CartID = '" + cartId.ToString() + "'") <= 0)
+                    // BatteryStats row.
+                    if (ExecuteNonQuery("UPDATE BatteryStats SET BatteryStartDate = '" + ci.battStartDate.ToString("yyyy-MM-dd HH:mm:ss") + "',BatteryReplDate = '" + ci.battReplDate.ToString("yyyy-MM-dd HH:mm:ss") + "',BatteryCycles = '" + ci.battCycles.ToString() + "',CartStatus = '" + ((int)ci.currentCartStatus).ToString() + "',RechargeID = '" + rechargeid.ToString() + "',UserID = '" + userId.ToString() + "',BatteryCapacity= '"+ci.battCapacity+"' WHERE CartID = '" + cartId.ToString() + "'") <= 0)
                         ExecuteNonQuery("INSERT INTO BatteryStats(CartID,BatteryStartDate,BatteryReplDate,BatteryCycles,CartStatus,RechargeID,UserID,BatteryCapacity) VALUES( '" + cartId.ToString() + "','" + ci.battStartDate.ToString("yyyy-MM-dd HH:mm:ss") + "','" + ci.battReplDate.ToString("yyyy-MM-dd HH:mm:ss") + "','" + ci.battCycles.ToString() + "','" + ((int)ci.currentCartStatus).ToString() + "','" + rechargeid.ToString() + "','" + userId.ToString() + "','" + ci.battCapacity + "')");
                 }
               }

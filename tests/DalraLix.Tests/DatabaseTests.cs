@@ -10,12 +10,12 @@ namespace DalraLix.Tests
     {
         internal const string MariaDb = "127.0.0.1";
 
-        internal static void DropMariaDbDatabase()
+        internal static void DropMariaDbDatabase(string name = "WelvevikDatabase")
         {
             using (var conn = new MySqlConnection("Server=" + MariaDb + ";uid=fleet;pwd=fleet"))
             {
                 conn.Open();
-                new MySqlCommand("DROP DATABASE IF EXISTS WelvevikDatabase", conn).ExecuteNonQuery();
+                new MySqlCommand("DROP DATABASE IF EXISTS " + name, conn).ExecuteNonQuery();
             }
         }
 
@@ -30,12 +30,13 @@ namespace DalraLix.Tests
         [InlineData(WelvevikDBType.mySql)]
         public void VerifyDbCreatesTheDatabaseAndSaveCartInfoKeepsHistory(WelvevikDBType type)
         {
-            var store = new WelvevikDataStor(type) { dataBaseName = "WelvevikDatabase" };
+            // MariaDB gets a database of another name than the program's, which VerifyDB creates.
+            var store = new WelvevikDataStor(type) { dataBaseName = type == WelvevikDBType.Sqlite ? "WelvevikDatabase" : "FleetVerify" };
             if (type == WelvevikDBType.Sqlite)
                 store.dataSource = Path.Combine(Fleet.Dir, "verify-" + Guid.NewGuid().ToString("N") + ".db");
             else
             {
-                DropMariaDbDatabase();
+                DropMariaDbDatabase("FleetVerify");
                 store.dataSource = MariaDb;
                 store.username = "fleet";
                 store.passwd = "fleet";
@@ -73,7 +74,47 @@ namespace DalraLix.Tests
             Assert.Equal(4, count("SELECT COUNT(*) FROM CartsInfo"));
             Assert.Equal(1, count("SELECT COUNT(*) FROM BatteryStats"));
             Assert.Equal((int)CartStatus.On_Line, count("SELECT CartStatus FROM BatteryStats"));
+
+            // Another user is logged once, and a culture with a decimal comma stores the cycles per day.
+            var culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                cart.username = "bob";
+                cart.cycsPerDay = 1.5;
+                Assert.True(store.SaveCartInfo(cart, false, 0));
+                Assert.False(store.SaveCartInfo(cart, false, 0));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(5, count("SELECT COUNT(*) FROM CartsInfo"));
+            Assert.Equal(1, count("SELECT COUNT(*) FROM CartsInfo WHERE CyclesPerDay = 1.5"));
             store.DisConnect(false);
+        }
+
+        [Fact]
+        public void SqlServerUsesTheGivenLoginAndWindowsLoginWithoutOne()
+        {
+            var store = new WelvevikDataStor(WelvevikDBType.Sql) { dataBaseName = "WelvevikDatabase", dataSource = "db-server", username = "fleet", passwd = "fleet" };
+            store.buildConnStr();
+            Assert.False(new System.Data.SqlClient.SqlConnectionStringBuilder(store.ConnectionString).IntegratedSecurity);
+            store.username = "";
+            store.buildConnStr();
+            Assert.True(new System.Data.SqlClient.SqlConnectionStringBuilder(store.ConnectionString).IntegratedSecurity);
+        }
+
+        [Fact]
+        public void DatabasePromptShowsTheSavedSqliteFile()
+        {
+            Fleet.On(() =>
+            {
+                var prompt = new DBPrompt { m_dbt = WelvevikDBType.Sqlite, m_dbServer = "custom.db", m_dbUser = "", m_dbPasswd = "" };
+                prompt.setVals();
+                Assert.Equal("custom.db", Fleet.Field<TextBox>(prompt, "serverBox").Text);
+                prompt.Dispose();
+            });
         }
 
         [Fact]

@@ -39,9 +39,10 @@ namespace DalraLix.Tests
             Assert.Equal(Color.Red, Fleet.Row("rf-4h").SubItems[2].BackColor);
             Fleet.On(() =>
             {
-                Assert.Equal("OFFLINE ( 1 )", form.tabPage1.Text);
+                Assert.Equal("OFFLINE ( 3 )", form.tabPage1.Text);
                 Assert.Equal("BAT LOW ( 1 )", form.tabPage2.Text);
                 Assert.Contains(form.OFFVIEW.Items.Cast<ListViewItem>(), i => i.Text.StartsWith("rf-off"));
+                Assert.Contains(form.OFFVIEW.Items.Cast<ListViewItem>(), i => i.Text.StartsWith("rf-4h"));
                 Assert.Contains(form.BLVIEW.Items.Cast<ListViewItem>(), i => i.Text.StartsWith("rf-low"));
                 Assert.Equal("5", form.toolStripCartNumber.Text);
                 Assert.Equal(logged + 5, form.FMEventLog.Entries.Count);
@@ -52,7 +53,7 @@ namespace DalraLix.Tests
             Fleet.Refresh();
             Assert.Equal("Off_Line", Fleet.Row("rf-on").SubItems[2].Text);
             Assert.Equal("Batt_Low", Fleet.Row("rf-low").SubItems[2].Text);
-            Assert.Equal("OFFLINE ( 2 )", Fleet.On(() => form.tabPage1.Text));
+            Assert.Equal("OFFLINE ( 4 )", Fleet.On(() => form.tabPage1.Text));
         }
 
         [Fact]
@@ -71,6 +72,31 @@ namespace DalraLix.Tests
             Assert.Equal("so-a,so-c,so-b", order());
             Fleet.On(() => form.listViewClass.ColumnClickHandler(null, new ColumnClickEventArgs((int)StatusListCols.CartName)));
             Assert.Equal("so-a,so-b,so-c", order());
+        }
+
+        [Fact]
+        public void RefreshKeepsOneRowPerCartWhenANameBeginsAnother()
+        {
+            ListView list = form.listViewClass.listView;
+            System.Collections.IComparer sorter = Fleet.On(() => list.ListViewItemSorter);
+            // Sorted by name descending, so pre-10's row comes before pre-1's.
+            Fleet.On(() => list.ListViewItemSorter = new ListViewItemComparer((int)StatusListCols.CartName, false));
+            try
+            {
+                for (int i = 0; i < 2; i++)
+                {
+                    Fleet.CheckIn(Fleet.Cart("pre-1", 7));
+                    Fleet.CheckIn(Fleet.Cart("pre-10", 5));
+                    Fleet.Refresh();
+                }
+                Assert.Equal(new[] { "pre-10", "pre-1" }, Fleet.On(() => list.Items.Cast<ListViewItem>()
+                    .Select(i => i.SubItems[1].Text).Where(n => n.StartsWith("pre-")).ToArray()));
+                Assert.Equal("Batt_Low", Fleet.Row("pre-10").SubItems[2].Text);
+            }
+            finally
+            {
+                Fleet.On(() => list.ListViewItemSorter = sorter);
+            }
         }
 
         [Fact]

@@ -57,17 +57,42 @@ namespace DalraLix.Tests
             Fleet.On(() => Select(Node("Carts")));
 
             // Dropping tr-2 on North assigns it there.
-            Fleet.On(() =>
-            {
-                TreeView tv = form.CartTreeClass.treeView;
-                Point at = tv.PointToScreen(new Point(Node("Carts\\North").Bounds.X + 2, Node("Carts\\North").Bounds.Y + 2));
-                CartInfo cart = CartsCopy.cartsCopy.First(c => c.cartName == "tr-2");
-                TreeHandler("tvDragDrop", new DragEventArgs(new DataObject(cart), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
-            });
+            Drop("tr-2", Node("Carts\\North"));
             Assert.Equal("North", TopForm.groups[0].getCartGroup("tr-2"));
             Fleet.Refresh();
             Assert.NotNull(Node("Carts\\North\\tr-2"));
             Assert.Null(Node("Carts\\tr-2"));
+
+            // A drop on a wall-unit node is refused; a drop on the root puts the cart back there, once.
+            Drop("tr-2", Node("Wall Units"));
+            Assert.Equal("North", TopForm.groups[0].getCartGroup("tr-2"));
+            Drop("tr-2", Node("Carts"));
+            Fleet.Refresh();
+            Assert.NotNull(Node("Carts\\tr-2"));
+            Assert.Null(Node("Carts\\"));
+        }
+
+        static void Drop(string cartName, TreeNode target)
+        {
+            Fleet.On(() =>
+            {
+                TreeView tv = Fleet.Form.CartTreeClass.treeView;
+                Point at = tv.PointToScreen(new Point(target.Bounds.X + 2, target.Bounds.Y + 2));
+                CartInfo cart = CartsCopy.cartsCopy.First(c => c.cartName == cartName);
+                TreeHandler("tvDragDrop", new DragEventArgs(new DataObject(cart), 0, at.X, at.Y, DragDropEffects.Move, DragDropEffects.Move));
+            });
+        }
+
+        [Fact]
+        public void SelectingAGroupWithNoCartsSelectsTheGroup()
+        {
+            Fleet.Refresh();
+            TreeNode empty = Fleet.On(() => Node("Carts").Nodes.Add("Empty", "Empty", 7));
+            Fleet.On(() => Select(empty));
+            Assert.Equal(currSelectionType.Group, form.currSelType);
+            Assert.Equal("Empty", form.listViewClass.selected_groupID);
+            Assert.Equal("Empty", form.cartsCopyClass.groupFilter);
+            Fleet.On(() => { Select(Node("Carts")); empty.Remove(); form.CartTreeClass.saveTree(); });
         }
 
         [Fact]
@@ -85,6 +110,8 @@ namespace DalraLix.Tests
                     Assert.Equal("Floor2", Fleet.Field<TextBox>(f, "groupBox").Text);
                     Assert.Equal("110", Fleet.Field<TextBox>(f, "screenHeightBox").Text);
                     Assert.Equal("100", Fleet.Field<TextBox>(f, "CurrPosBox").Text);
+                    Fleet.Field<TextBox>(f, "screenHeightBox").Text = "";
+                    Assert.Equal(0, f.GetInfo().userdisplayhight);
                     Fleet.Field<Button>(f, "OKbutton").PerformClick();
                     Assert.Equal(DialogResult.OK, f.DialogResult);
                 }));
