@@ -42,15 +42,15 @@ namespace DalraLix
         private Label label1;
         internal ComboBox colorSchemeComboBox;
         private HelpProvider helpProvider1;
-        private TextBox textBoxcp;
-        private Label labelcp;
+        private TextBox comPortTextBox;
+        private Label comPortLabel;
 
         internal SetupBox()
         {
             this.InitializeComponent();
             this.heartbeatIntervalComboBox.Text = this.strHeartbeatInterval;
             this.colorSchemeComboBox.SelectedIndex = this.colorSelectIndex;
-            textBoxcp.Text = ComPort;
+            comPortTextBox.Text = ComPort;
 
             if (File.Exists(TopForm.data_file))
             {
@@ -65,36 +65,36 @@ namespace DalraLix
                     headerColor = group.Header_Color;
                     this.colorSchemeComboBox.SelectedIndex = group.ColorSelectIndex;
                     this.colorSelectIndex = group.ColorSelectIndex;
-                    this.textBoxcp.Text = group.CommPort;
+                    this.comPortTextBox.Text = group.CommPort;
                 }
             }
                 // The help strings are registered whether or not the data file exists yet.
-                this.helpProvider1.SetShowHelp((Control)this.statusChgNotificationCheckBox, true);
-                this.helpProvider1.SetHelpString((Control)this.statusChgNotificationCheckBox, "This enables a chime sound notification when a cart\x2019s status has changed");
-                string str = "Two font sizes are available for the display of the cart\x2019s parameters when in List View mode.\nThe default smaller size allows more columns to be presented without requiring horizontal scrolling and the larger size is easier to read.  Selection is made by clicking on the appropriate radio button and then pressing the SAVE and CLOSE button to cause the new font size to take effect.";
-                this.helpProvider1.SetShowHelp((Control)this.smallFontSizeRadioButton, true);
-                this.helpProvider1.SetHelpString((Control)this.smallFontSizeRadioButton, str);
-                this.helpProvider1.SetShowHelp((Control)this.largerFontSizeRadioButton, true);
-                this.helpProvider1.SetHelpString((Control)this.largerFontSizeRadioButton, str);
-                this.helpProvider1.SetShowHelp((Control)this.colorSchemeComboBox, true);
-                this.helpProvider1.SetHelpString((Control)this.colorSchemeComboBox, "The Fleet Manager has a number of pre-defined background color and header coloring schemes.  The default scheme is called Silver Fox.\nOther color schemes may be viewed and saved by selecting the color scheme from the drop-down list on the Color Scheme combobox control");
-                this.helpProvider1.SetShowHelp((Control)this.heartbeatIntervalComboBox, true);
-                this.helpProvider1.SetHelpString((Control)this.heartbeatIntervalComboBox, "The Fleet Manager collects inputs from properly configured carts and updates the main screen periodically.  The period for collecting the information is called the Refresh Interval.  By default the interval is set at one minute but for larger cart populations and/or slower networks (e.g. those communicating via a Virtual Private Network), longer refresh intervals are selectable");
-            ComPort = textBoxcp.Text;
+                this.helpProvider1.SetShowHelp(this.statusChgNotificationCheckBox, true);
+                this.helpProvider1.SetHelpString(this.statusChgNotificationCheckBox, "This enables a chime sound notification when a cart\x2019s status has changed");
+                string fontSizeHelpText = "Two font sizes are available for the display of the cart\x2019s parameters when in List View mode.\nThe default smaller size allows more columns to be presented without requiring horizontal scrolling and the larger size is easier to read.  Selection is made by clicking on the appropriate radio button and then pressing the SAVE and CLOSE button to cause the new font size to take effect.";
+                this.helpProvider1.SetShowHelp(this.smallFontSizeRadioButton, true);
+                this.helpProvider1.SetHelpString(this.smallFontSizeRadioButton, fontSizeHelpText);
+                this.helpProvider1.SetShowHelp(this.largerFontSizeRadioButton, true);
+                this.helpProvider1.SetHelpString(this.largerFontSizeRadioButton, fontSizeHelpText);
+                this.helpProvider1.SetShowHelp(this.colorSchemeComboBox, true);
+                this.helpProvider1.SetHelpString(this.colorSchemeComboBox, "The Fleet Manager has a number of pre-defined background color and header coloring schemes.  The default scheme is called Silver Fox.\nOther color schemes may be viewed and saved by selecting the color scheme from the drop-down list on the Color Scheme combobox control");
+                this.helpProvider1.SetShowHelp(this.heartbeatIntervalComboBox, true);
+                this.helpProvider1.SetHelpString(this.heartbeatIntervalComboBox, "The Fleet Manager collects inputs from properly configured carts and updates the main screen periodically.  The period for collecting the information is called the Refresh Interval.  By default the interval is set at one minute but for larger cart populations and/or slower networks (e.g. those communicating via a Virtual Private Network), longer refresh intervals are selectable");
+            ComPort = comPortTextBox.Text;
             LastComPort = ComPort;
         }
 
         internal static void SaveList<T>(T obj, string dataFile)
         {
             FileStream fileStream = File.Create(dataFile);
-            new BinaryFormatter().Serialize((Stream)fileStream, (object)obj);
+            new BinaryFormatter().Serialize(fileStream, obj);
             fileStream.Close();
         }
 
         internal T SetupRestoreList<T>(string dataFile)
         {
             FileStream fileStream = File.OpenRead(dataFile);
-            T obj = (T)new BinaryFormatter().Deserialize((Stream)fileStream);
+            T obj = (T)new BinaryFormatter().Deserialize(fileStream);
             fileStream.Close();
             return obj;
         }
@@ -149,9 +149,9 @@ namespace DalraLix
         private void setupCloseButton_Click(object sender, EventArgs e)
         {
             this.strHeartbeatInterval = this.heartbeatIntervalComboBox.Text;
-            if (textBoxcp.Text == "" || textBoxcp.Text == " " || textBoxcp.Text == null)
-                textBoxcp.Text = "80";
-            ComPort = textBoxcp.Text;
+            if (comPortTextBox.Text == "" || comPortTextBox.Text == " " || comPortTextBox.Text == null)
+                comPortTextBox.Text = "80";
+            ComPort = comPortTextBox.Text;
             ProgramMain.topForm.getGroups();
             foreach (Groups group in TopForm.groups)
             {
@@ -161,7 +161,7 @@ namespace DalraLix
                 group.Back_Color = SetupBox.backgroundColor;
                 group.Header_Color = SetupBox.headerColor;
                 group.ColorSelectIndex = this.colorSelectIndex;
-                group.CommPort = textBoxcp.Text;
+                group.CommPort = comPortTextBox.Text;
             }
             SetupBox.SaveList<List<Groups>>(TopForm.groups, TopForm.data_file);
             ProgramMain.topForm.setupBox.Visible = false;
@@ -238,8 +238,8 @@ namespace DalraLix
             label1 = new Label();
             colorSchemeComboBox = new ComboBox();
             helpProvider1 = new HelpProvider();
-            textBoxcp = new TextBox();
-            labelcp = new Label();
+            comPortTextBox = new TextBox();
+            comPortLabel = new Label();
             listViewFontGroupBox.SuspendLayout();
             heartbeatIntervalGroupBox.SuspendLayout();
             SuspendLayout();
@@ -254,8 +254,8 @@ namespace DalraLix
             statusChgNotificationCheckBox.Text = "Status Change Notification";
             statusChgNotificationCheckBox.UseVisualStyleBackColor = true;
             statusChgNotificationCheckBox.CheckedChanged += new EventHandler(StatusChgNotificationCheckBox_CheckedChanged);
-            listViewFontGroupBox.Controls.Add((Control)smallFontSizeRadioButton);
-            listViewFontGroupBox.Controls.Add((Control)largerFontSizeRadioButton);
+            listViewFontGroupBox.Controls.Add(smallFontSizeRadioButton);
+            listViewFontGroupBox.Controls.Add(largerFontSizeRadioButton);
             listViewFontGroupBox.Font = new Font("Microsoft Sans Serif", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
             listViewFontGroupBox.ForeColor = Color.Blue;
             listViewFontGroupBox.Location = new Point(20, 101);
@@ -282,7 +282,7 @@ namespace DalraLix
             largerFontSizeRadioButton.TabIndex = 1;
             largerFontSizeRadioButton.Text = "Larger Font Size";
             largerFontSizeRadioButton.UseVisualStyleBackColor = true;
-            heartbeatIntervalGroupBox.Controls.Add((Control)heartbeatIntervalComboBox);
+            heartbeatIntervalGroupBox.Controls.Add(heartbeatIntervalComboBox);
             heartbeatIntervalGroupBox.Font = new Font("Microsoft Sans Serif", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
             heartbeatIntervalGroupBox.ForeColor = Color.Blue;
             heartbeatIntervalGroupBox.Location = new Point(236, 101);
@@ -293,7 +293,7 @@ namespace DalraLix
             heartbeatIntervalGroupBox.Text = "Refresh Interval";
             heartbeatIntervalComboBox.DropDownStyle = ComboBoxStyle.DropDownList;
             heartbeatIntervalComboBox.FormattingEnabled = true;
-            heartbeatIntervalComboBox.Items.AddRange(new object[3] { (object)"1 minute", (object)"5 minutes", (object)"10 minutes" });
+            heartbeatIntervalComboBox.Items.AddRange(new object[3] { "1 minute", "5 minutes", "10 minutes" });
             heartbeatIntervalComboBox.Location = new Point(28, 30);
             heartbeatIntervalComboBox.Name = "heartbeatIntervalComboBox";
             heartbeatIntervalComboBox.Size = new Size(110, 23);
@@ -334,37 +334,37 @@ namespace DalraLix
             colorSchemeComboBox.Font = new Font("Comic Sans MS", 9f, FontStyle.Bold, GraphicsUnit.Point, 0);
             colorSchemeComboBox.ForeColor = Color.Blue;
             colorSchemeComboBox.FormattingEnabled = true;
-            colorSchemeComboBox.Items.AddRange(new object[8] { (object)"Silver Fox", (object)"SeaGreen Blue", (object)"Desert View", (object)"Pretty In Pink", (object)"Green Fields", (object)"Blue On Blue", (object)"Sunset", (object)"Misty Morning" });
+            colorSchemeComboBox.Items.AddRange(new object[8] { "Silver Fox", "SeaGreen Blue", "Desert View", "Pretty In Pink", "Green Fields", "Blue On Blue", "Sunset", "Misty Morning" });
             colorSchemeComboBox.Location = new Point(264, 42);
             colorSchemeComboBox.Name = "colorSchemeComboBox";
             colorSchemeComboBox.Size = new Size(143, 24);
             colorSchemeComboBox.TabIndex = 35;
             colorSchemeComboBox.SelectedValueChanged += new EventHandler(colorSchemeComboBox_SelectedValueChanged);
-            textBoxcp.Location = new Point(72, 63);
-            textBoxcp.Name = "textBoxcp";
-            textBoxcp.Size = new Size(58, 20);
-            textBoxcp.TabIndex = 36;
-            labelcp.AutoSize = true;
-            labelcp.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
-            labelcp.ForeColor = Color.Black;
-            labelcp.Location = new Point(42, 47);
-            labelcp.Name = "labelcp";
-            labelcp.Size = new Size(123, 13);
-            labelcp.TabIndex = 37;
-            labelcp.Text = "Communication Port:";
+            comPortTextBox.Location = new Point(72, 63);
+            comPortTextBox.Name = "comPortTextBox";
+            comPortTextBox.Size = new Size(58, 20);
+            comPortTextBox.TabIndex = 36;
+            comPortLabel.AutoSize = true;
+            comPortLabel.Font = new Font("Microsoft Sans Serif", 8.25f, FontStyle.Bold, GraphicsUnit.Point, 0);
+            comPortLabel.ForeColor = Color.Black;
+            comPortLabel.Location = new Point(42, 47);
+            comPortLabel.Name = "comPortLabel";
+            comPortLabel.Size = new Size(123, 13);
+            comPortLabel.TabIndex = 37;
+            comPortLabel.Text = "Communication Port:";
             AutoScaleDimensions = new SizeF(6f, 13f);
             AutoScaleMode = AutoScaleMode.Font;
             ClientSize = new Size(445, 247);
             ControlBox = false;
-            Controls.Add((Control)labelcp);
-            Controls.Add((Control)textBoxcp);
-            Controls.Add((Control)colorSchemeComboBox);
-            Controls.Add((Control)label1);
-            Controls.Add((Control)heartbeatIntervalGroupBox);
-            Controls.Add((Control)listViewFontGroupBox);
-            Controls.Add((Control)statusChgNotificationCheckBox);
-            Controls.Add((Control)setupCloseButton);
-            Controls.Add((Control)setupCancelButton);
+            Controls.Add(comPortLabel);
+            Controls.Add(comPortTextBox);
+            Controls.Add(colorSchemeComboBox);
+            Controls.Add(label1);
+            Controls.Add(heartbeatIntervalGroupBox);
+            Controls.Add(listViewFontGroupBox);
+            Controls.Add(statusChgNotificationCheckBox);
+            Controls.Add(setupCloseButton);
+            Controls.Add(setupCancelButton);
             Cursor = Cursors.Hand;
             FormBorderStyle = FormBorderStyle.FixedDialog;
             Icon = (Icon)componentResourceManager.GetObject("$this.Icon");

@@ -16,7 +16,7 @@ namespace DalraLix
         private Label label3;
         private Label label4;
         private Label label1;
-        private TextBox groupBox;
+        private TextBox groupIDBox;
         private NumericTextBox screenHeightBox;
         private Button OKbutton;
         private Button cancelbutton;
@@ -60,7 +60,7 @@ namespace DalraLix
 
         public void SetGroup(string groupID)
         {
-            this.groupBox.Text = groupID;
+            this.groupIDBox.Text = groupID;
         }
 
         public void SetHeight(int ht)
@@ -77,7 +77,7 @@ namespace DalraLix
         {
             return new wallUnitInfo()
             {
-                groupid = this.groupBox.Text,
+                groupid = this.groupIDBox.Text,
                 unitName = this.WallUnitNameBox.Text,
                 userName = this.UserNameBox.Text,
                 userdisplayhight = int.TryParse(this.screenHeightBox.Text, out int height) ? height : 0
@@ -99,7 +99,7 @@ namespace DalraLix
             this.label3 = new Label();
             this.label4 = new Label();
             this.label1 = new Label();
-            this.groupBox = new TextBox();
+            this.groupIDBox = new TextBox();
             this.OKbutton = new Button();
             this.cancelbutton = new Button();
             this.screenHeightBox = new NumericTextBox();
@@ -140,10 +140,10 @@ namespace DalraLix
             this.label1.Size = new Size(53, 13);
             this.label1.TabIndex = 7;
             this.label1.Text = "Group ID:";
-            this.groupBox.Location = new Point(143, 37);
-            this.groupBox.Name = "groupBox";
-            this.groupBox.Size = new Size(116, 20);
-            this.groupBox.TabIndex = 8;
+            this.groupIDBox.Location = new Point(143, 37);
+            this.groupIDBox.Name = "groupIDBox";
+            this.groupIDBox.Size = new Size(116, 20);
+            this.groupIDBox.TabIndex = 8;
             this.OKbutton.DialogResult = DialogResult.OK;
             this.OKbutton.Location = new Point(6, 163);
             this.OKbutton.Name = "OKbutton";
@@ -186,25 +186,25 @@ namespace DalraLix
             this.CurrPosBox.Name = "CurrPosBox";
             this.CurrPosBox.Size = new Size(116, 20);
             this.CurrPosBox.TabIndex = 15;
-            this.AcceptButton = (IButtonControl)this.OKbutton;
+            this.AcceptButton = this.OKbutton;
             this.AutoScaleDimensions = new SizeF(6f, 13f);
             this.AutoScaleMode = AutoScaleMode.Font;
-            this.CancelButton = (IButtonControl)this.cancelbutton;
+            this.CancelButton = this.cancelbutton;
             this.ClientSize = new Size(266, 196);
-            this.Controls.Add((Control)this.CurrPosBox);
-            this.Controls.Add((Control)this.label6);
-            this.Controls.Add((Control)this.PinBox);
-            this.Controls.Add((Control)this.label5);
-            this.Controls.Add((Control)this.cancelbutton);
-            this.Controls.Add((Control)this.OKbutton);
-            this.Controls.Add((Control)this.screenHeightBox);
-            this.Controls.Add((Control)this.groupBox);
-            this.Controls.Add((Control)this.label1);
-            this.Controls.Add((Control)this.label4);
-            this.Controls.Add((Control)this.label3);
-            this.Controls.Add((Control)this.UserNameBox);
-            this.Controls.Add((Control)this.label2);
-            this.Controls.Add((Control)this.WallUnitNameBox);
+            this.Controls.Add(this.CurrPosBox);
+            this.Controls.Add(this.label6);
+            this.Controls.Add(this.PinBox);
+            this.Controls.Add(this.label5);
+            this.Controls.Add(this.cancelbutton);
+            this.Controls.Add(this.OKbutton);
+            this.Controls.Add(this.screenHeightBox);
+            this.Controls.Add(this.groupIDBox);
+            this.Controls.Add(this.label1);
+            this.Controls.Add(this.label4);
+            this.Controls.Add(this.label3);
+            this.Controls.Add(this.UserNameBox);
+            this.Controls.Add(this.label2);
+            this.Controls.Add(this.WallUnitNameBox);
             this.FormBorderStyle = FormBorderStyle.Fixed3D;
             this.MaximizeBox = false;
             this.MinimizeBox = false;

@@ -107,7 +107,7 @@ namespace DalraLix.Tests
                 () => Fleet.Answer<WallUnitConfigForm>(f =>
                 {
                     Assert.Equal("bob", Fleet.Field<TextBox>(f, "UserNameBox").Text);
-                    Assert.Equal("Floor2", Fleet.Field<TextBox>(f, "groupBox").Text);
+                    Assert.Equal("Floor2", Fleet.Field<TextBox>(f, "groupIDBox").Text);
                     Assert.Equal("110", Fleet.Field<TextBox>(f, "screenHeightBox").Text);
                     Assert.Equal("100", Fleet.Field<TextBox>(f, "CurrPosBox").Text);
                     Fleet.Field<TextBox>(f, "screenHeightBox").Text = "";
