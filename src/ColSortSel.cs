@@ -51,48 +51,48 @@ namespace DalraLix
             helpProvider1.SetHelpString(adptVerButton, msg);
         }
         /// <summary>
-        /// Returns 1 to 17 from the first checked button in this order, not tab order:
-        /// refIntvButton gives 15 and cccVerButton 16. Index 0 is never returned. The buttons share
+        /// Returns the list column of the first checked button in this order, not tab order:
+        /// refIntvButton gives REFINTRVL and cccVerButton CCVER. Key is never returned. The buttons share
         /// one group box, so at most one is checked.
         /// </summary>
         internal int getColumnIndex()
         {
             if (cartNameButton.Checked)
-                return 1;
+                return (int)StatusListCols.CartName;
             if (cartStatusButton.Checked)
-                return 2;
+                return (int)StatusListCols.CartStatus;
             if (timeOLButton.Checked)
-                return 3;
+                return (int)StatusListCols.TimeOL;
             if (groupIdButton.Checked)
-                return 4;
+                return (int)StatusListCols.GROUPID;
             if (userNameButton.Checked)
-                return 5;
+                return (int)StatusListCols.USERNAME;
             if (battStartButton.Checked)
-                return 6;
+                return (int)StatusListCols.BATTSTART;
             if (battCycButton.Checked)
-                return 7;
+                return (int)StatusListCols.BATTCY;
             if (cycDayButton.Checked)
-                return 8;
+                return (int)StatusListCols.CYCDAY;
             if (replBattDateButton.Checked)
-                return 9;
+                return (int)StatusListCols.REPLBATT;
             if (battCapButton.Checked)
-                return 10;
+                return (int)StatusListCols.BATTCAP;
             if (battVoltsButton.Checked)
-                return 11;
+                return (int)StatusListCols.BATTVOLTS;
             if (loadCurrButton.Checked)
-                return 12;
+                return (int)StatusListCols.LOADCURRENT;
             if (rtRemainButton.Checked)
-                return 13;
+                return (int)StatusListCols.RTREMAIN;
             if (cycXtrButton.Checked)
-                return 14;
+                return (int)StatusListCols.CYCLEXTR;
             if(refIntvButton.Checked)
-                return 15;
+                return (int)StatusListCols.REFINTRVL;
             if(cccVerButton.Checked)
-                return 16;
+                return (int)StatusListCols.CCVER;
             if (adptVerButton.Checked)
-                return 17;
-            // Reached for warnTimeButton and also when no button is checked, so both yield 18.
-            return 18;
+                return (int)StatusListCols.ADAPTVER;
+            // Reached for warnTimeButton and also when no button is checked, so both yield WARNTIME.
+            return (int)StatusListCols.WARNTIME;
         }
         private void OKbutton_Click(object sender, EventArgs e)
         {

@@ -11,13 +11,13 @@ namespace DalraLix
     class ListViewItemComparer : IComparer
     {
         int col;
-        bool bAsend;
+        bool bAscend;
 
         public ListViewItemComparer()
         {
             // With no arguments, the comparer sorts the first column in ascending order.
             col = 0;
-            bAsend = true;
+            bAscend = true;
         }
         /// <summary>
         /// The column must match a ColumnLayout value to get a value comparison. Any other index
@@ -26,7 +26,7 @@ namespace DalraLix
         public ListViewItemComparer(int column, bool bDir)
         {
             col = column;
-            bAsend = bDir;
+            bAscend = bDir;
         }
         public int Compare(object x, object y)
         {
@@ -40,7 +40,7 @@ namespace DalraLix
             switch (col)
             {
                 case (int)ColumnLayout.ILSTATUS: // Compare by cart status, then cartName
-                    if (bAsend)
+                    if (bAscend)
                     {
                         returnVal = xCart.currentCartStatus.CompareTo(yCart.currentCartStatus);
                         if (returnVal == 0)
@@ -56,7 +56,7 @@ namespace DalraLix
                     }
                     break;
                 case (int)ColumnLayout.ILELAPSEDTIME:
-                    if (bAsend)
+                    if (bAscend)
                     {
                         returnVal = xCart.elapsedTime.CompareTo(yCart.elapsedTime);
                         if (returnVal == 0)
@@ -70,7 +70,7 @@ namespace DalraLix
                     }
                     break;
                 case (int)ColumnLayout.ILREPLDATE:
-                    if (bAsend)
+                    if (bAscend)
                     {
                         returnVal = xCart.battStartDate.CompareTo(yCart.battStartDate);
                         if (returnVal == 0)
@@ -84,7 +84,7 @@ namespace DalraLix
                     }
                     break;
                 case (int)ColumnLayout.ILCYCLECOUNT:
-                    if (bAsend)
+                    if (bAscend)
                     {
                         returnVal = xCart.battCycles.CompareTo(yCart.battCycles);
                         if (returnVal == 0)
@@ -98,7 +98,7 @@ namespace DalraLix
                     }
                     break;
                 case (int)ColumnLayout.ILCYCLERATE:
-                    if (bAsend)
+                    if (bAscend)
                     {
                         returnVal = xCart.cycsPerDay.CompareTo(yCart.cycsPerDay);
                         if (returnVal == 0)
@@ -112,7 +112,7 @@ namespace DalraLix
                     }
                     break;
                 case (int)ColumnLayout.ILNEXTREPLDATE:
-                    if (bAsend)
+                    if (bAscend)
                     {
                         returnVal = xCart.battReplDate.CompareTo(yCart.battReplDate);
                         if (returnVal == 0)
@@ -126,7 +126,7 @@ namespace DalraLix
                     }
                     break;
                 case (int)ColumnLayout.ILTIME2REPL:
-                    if (bAsend)
+                    if (bAscend)
                     {
                         returnVal = xCart.timeRemaining.CompareTo(yCart.timeRemaining);
                         if (returnVal == 0)
@@ -161,7 +161,7 @@ namespace DalraLix
                     {
                         yBatt = 0;
                     }
-                    if (bAsend)
+                    if (bAscend)
                     {
                         // Both values come from Int16, so this subtraction cannot overflow an int.
                         // With "5" and "87" the result is -82, so 5 sorts before 87, where a text
@@ -179,7 +179,7 @@ namespace DalraLix
                     break;
                 default:
                     // For all others just string compare
-                    if (bAsend)
+                    if (bAscend)
                     {
                         // String.Compare without options uses the current culture. A null Text
                         // sorts before any string. The column index must exist in both items'

@@ -400,7 +400,7 @@ namespace DalraLix
         {           
             ListViewItem lvItem = null;
             IComparer itemSort = listView.ListViewItemSorter;
-            bool bStateChange;
+            bool bSelectedCart;
             bool visRow;
 
             lock (listLock)
@@ -454,17 +454,17 @@ namespace DalraLix
                     lock (CartsCopy.cartsCopy){
                         foreach (CartInfo c in CartsCopy.cartsCopy)
                         {
-                            bStateChange = false;
+                            bSelectedCart = false;
 
-                            // bStateChange marks the selected cart so its row is drawn in inverted
+                            // bSelectedCart marks the selected cart so its row is drawn in inverted
                             // blue and white.
                             if (c.cartName == this.selected_cartName)
                             {
-                                bStateChange = true;
+                                bSelectedCart = true;
                             }
 
                             // blank out for now
-                            ProgramMain.topForm.initalizingDBLabel.Visible = false;
+                            ProgramMain.topForm.initializingDBLabel.Visible = false;
                             ProgramMain.topForm.sortingProgressIndicator.Visible = false;
                             ProgramMain.topForm.sortingProgressIndicator.Stop();
 
@@ -531,7 +531,7 @@ namespace DalraLix
                                      lvItem.Text = " ";
                                 }
 
-                                if (!bStateChange)
+                                if (!bSelectedCart)
                                 {
                                     if (bMonitored)
                                     {
@@ -550,7 +550,7 @@ namespace DalraLix
                                         lvItem.SubItems.Add(c.cartName, Color.White, Color.Blue, headerFont);
                                 }
 
-                                ListViewItem.ListViewSubItem lvsi = lvItem.SubItems.Add(((CartStatus)c.currentCartStatus).ToString());
+                                ListViewItem.ListViewSubItem lvsi = lvItem.SubItems.Add(c.currentCartStatus.ToString());
 
                                 if (TopForm.currentDisplayMode == TopForm.DisplayMode.ListDisplay)
                                 {
@@ -573,7 +573,7 @@ namespace DalraLix
                                         // as ".25 Hrs" since "#.##" drops the leading zero, and an
                                         // exact zero hours shows as " Hrs".
                                         elapsed_ticks = new TimeSpan(DateTime.Now.Ticks - c.elapsedTime);
-                                        if (!bStateChange)
+                                        if (!bSelectedCart)
                                             lvItem.SubItems.Add(elapsed_ticks.TotalHours.ToString("#.##") + " Hrs");
                                         else
                                             lvItem.SubItems.Add(elapsed_ticks.TotalHours.ToString("#.##") + " Hrs", Color.White, Color.Blue, headerFont);
@@ -599,7 +599,7 @@ namespace DalraLix
                                         // offline timer, so the hours restart from the next time
                                         // the cart goes offline.
                                         c.elapsedTime = 0;
-                                        if (!bStateChange)
+                                        if (!bSelectedCart)
                                             lvItem.SubItems.Add("");
                                         else
                                             lvItem.SubItems.Add("", Color.White, Color.Blue, headerFont);
@@ -609,7 +609,7 @@ namespace DalraLix
                                         c.currentCartStatus = CartStatus.Batt_Low;
                                         lvsi.BackColor = Color.BlueViolet;
                                         c.elapsedTime = 0;
-                                        if (!bStateChange)
+                                        if (!bSelectedCart)
                                             lvItem.SubItems.Add("");
                                         else
                                             lvItem.SubItems.Add("", Color.White, Color.Blue, headerFont);
@@ -619,7 +619,7 @@ namespace DalraLix
                                         c.currentCartStatus = CartStatus.Repl_Batt;
                                         lvsi.BackColor = Color.Blue;
                                         c.elapsedTime = 0;
-                                        if (!bStateChange)
+                                        if (!bSelectedCart)
                                             lvItem.SubItems.Add("");
                                         else
                                             lvItem.SubItems.Add("", Color.White, Color.Blue, headerFont);
@@ -629,7 +629,7 @@ namespace DalraLix
                                         c.currentCartStatus = CartStatus.No_USB;
                                         lvsi.BackColor = Color.Brown;
                                         c.elapsedTime = 0;
-                                        if (!bStateChange)
+                                        if (!bSelectedCart)
                                             lvItem.SubItems.Add("");
                                         else
                                             lvItem.SubItems.Add("", Color.White, Color.Blue, headerFont);
@@ -639,14 +639,14 @@ namespace DalraLix
                                         c.currentCartStatus = CartStatus.Recharging;
                                         lvsi.BackColor = Color.DeepPink;
                                         c.elapsedTime = 0;
-                                        if (!bStateChange)
+                                        if (!bSelectedCart)
                                             lvItem.SubItems.Add("");
                                         else
                                             lvItem.SubItems.Add("", Color.White, Color.Blue, headerFont);
                                         break;
                                 }
 
-                                if (!bStateChange)
+                                if (!bSelectedCart)
                                     lvItem.SubItems.Add(c.groupID);
                                 else
                                     lvItem.SubItems.Add(c.groupID, Color.White, Color.Blue, headerFont);
@@ -655,7 +655,7 @@ namespace DalraLix
                                 // rows stop after the group column.
                                 if (listView.View == View.Details)
                                 {
-                                    if (!bStateChange)
+                                    if (!bSelectedCart)
                                     {
                                         lvItem.SubItems.Add(c.username);
                                         // Dates are shown in a fixed month-day-year text form, so
@@ -735,10 +735,10 @@ namespace DalraLix
                         // Subitem indexes follow creation order (1 name, 2 status, 4 group, 5
                         // user), not the on-screen order the user may have dragged the columns
                         // into.
-                        this.selected_cartName = myItem.SubItems[1].Text;
-                        this.selected_groupID = myItem.SubItems[4].Text;
-                        this.selected_currentCartStatus = myItem.SubItems[2].Text;
-                        this.selected_userName = myItem.SubItems[5].Text;
+                        this.selected_cartName = myItem.SubItems[(int)StatusListCols.CartName].Text;
+                        this.selected_groupID = myItem.SubItems[(int)StatusListCols.GROUPID].Text;
+                        this.selected_currentCartStatus = myItem.SubItems[(int)StatusListCols.CartStatus].Text;
+                        this.selected_userName = myItem.SubItems[(int)StatusListCols.USERNAME].Text;
                         ProgramMain.topForm.currSelType = currSelectionType.Cart;
                         // Rebuilding with bRedraw false repaints the new selection highlight
                         // without clearing the list.

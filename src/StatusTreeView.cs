@@ -13,7 +13,6 @@ namespace DalraLix
         internal TreeCartContextClass cartmenu;
         internal TreeNodeContextClass nodemenu;
         internal bool bMoving = false;
-        private String selectedNodeText = "";
 
         internal StatusTreeView()
         {
@@ -75,7 +74,7 @@ namespace DalraLix
 
             // Only group nodes under "Carts" have a null Tag, because cart nodes carry their
             // CartInfo. A cart dropped on another cart or on a wall-unit node is ignored.
-            if (currentNode.Tag != null || !isCart(currentNode))
+            if (currentNode.Tag != null || !isInCartsTree(currentNode))
             {
                 bMoving = false;
                 return;
@@ -105,9 +104,7 @@ namespace DalraLix
                         groupID = node.Text;
                     else
                     {
-                        var gid = groupID;
-                        groupID = node.Text + "/";
-                        groupID += gid; 
+                        groupID = node.Text + "/" + groupID;
                     }
                 }
 
@@ -171,23 +168,20 @@ namespace DalraLix
 
         private void StatusTreeView_AfterSelect(object sender, System.Windows.Forms.TreeViewEventArgs e)
         {
-            bool tmpb = true;
             // Only selections made with the mouse update the filters. Selections made in code just
             // refresh the tree.
             if ((treeView.SelectedNode != null) && (e.Action == TreeViewAction.ByMouse))
             {
-                tmpb = isCart(treeView.SelectedNode);
-                if (tmpb)
+                if (isInCartsTree(treeView.SelectedNode))
                 {
                     string nodeText = treeView.SelectedNode.Text;
-                    selectedNodeText = nodeText;
                     int nodeLevel = treeView.SelectedNode.Level;
                     ProgramMain.topForm.cartsCopyClass.filterLevel = nodeLevel;
                     // Selecting the "Carts" root clears the name so that no group filter is
                     // applied.
                     if((nodeLevel == 0) && nodeText.Equals("Carts"))
                         nodeText = "";
-                    TreeNode noden = treeView.SelectedNode;
+                    TreeNode ancestor = treeView.SelectedNode;
                     string groupstr = nodeText;
                     int nlevel = nodeLevel;
                     // A node with a Tag is a cart, so its own name is not part of the group path.
@@ -198,13 +192,13 @@ namespace DalraLix
                     // Selecting a cart at level 2 under North gives "North".
                     while (nlevel-- > 1)
                     {
-                        if (noden.Parent != null)
+                        if (ancestor.Parent != null)
                         {
-                            noden = noden.Parent;
-                            string ngs1 = noden.Text; 
+                            ancestor = ancestor.Parent;
+                            string path = ancestor.Text; 
                             if (groupstr.Count() != 0)
-                                ngs1 = ngs1 + "/" + groupstr;
-                            groupstr = ngs1;
+                                path = path + "/" + groupstr;
+                            groupstr = path;
                         }
                     }
                     ProgramMain.topForm.cartsCopyClass.groupFilter = groupstr;
@@ -265,7 +259,7 @@ namespace DalraLix
                 UpdateTreeView(false);
         }
 
-        bool isCart(TreeNode tn)
+        bool isInCartsTree(TreeNode tn)
         {
             bool b = true;
             // Climbs to the root, because the root's name decides whether the node is a cart or a
@@ -327,7 +321,7 @@ namespace DalraLix
                 TreeNode tn;
                 TreeNode wallUNode,targetNode;
                 TreeNode[] tns;
-                bool ret = false;
+                bool expandRoot = false;
                 node1 = null;
 
                 ProgramMain.topForm.getGroups();
@@ -348,7 +342,7 @@ namespace DalraLix
                 // An empty "Carts" node means this is the first build. Its root is expanded at the
                 // end.
                 if (node.Nodes.Count == 0)
-                    ret = true;
+                    expandRoot = true;
                 else
                     resetImages(node);
 
@@ -379,8 +373,7 @@ namespace DalraLix
                                 node1 = null;
                                 for (int j = 0; j < tn.Nodes.Count; j++)
                                 {
-                                    string name = tn.Nodes[j].Text;
-                                    if (name == groups[i])
+                                    if (tn.Nodes[j].Text == groups[i])
                                     {
                                         node1 = tn.Nodes[j];        // point to the parent decending
                                         break;
@@ -397,53 +390,53 @@ namespace DalraLix
                         else
                             node1 = node;
 
-                        string tmpstr = ci.cartName;
+                        string cartName = ci.cartName;
                         // Each status index matches the order of the images added to the
                         // ImageList. A lower index means a more urgent state, and 7 is the
                         // default.
                         switch (ci.currentCartStatus)
                         {
                             case CartStatus.Repl_Batt:
-                                idx = 0;
+                                idx = (int)ImageState.Repl_Batt;
                                 break;
 
                             case CartStatus.Batt_Low:
-                                idx = 1;
+                                idx = (int)ImageState.Batt_Low;
                                 break;
 
                             case CartStatus.Recharging:
-                                idx = 2;
+                                idx = (int)ImageState.Recharging;
                                 break;
 
                             case CartStatus.More_4_Hrs:
-                                idx = 3;
+                                idx = (int)ImageState.More_4_Hrs;
                                 break;
 
                             case CartStatus.More_1_Hr:
-                                idx = 4;
+                                idx = (int)ImageState.More_1_Hr;
                                 break;
 
                             case CartStatus.No_USB:
-                                idx = 5;
+                                idx = (int)ImageState.No_USB;
                                 break;
 
                             case CartStatus.Off_Line:
-                                idx = 6;
+                                idx = (int)ImageState.Off_Line;
                                 break;
 
                             default:
-                                idx = 7;
+                                idx = (int)ImageState.On_Line;
                                 break;
 
                         }
-                        monitored = TopForm.groups[0].IsMonitored(tmpstr);
+                        monitored = TopForm.groups[0].IsMonitored(cartName);
 
                         // The search is limited to the cart's own group, so the cart is only
                         // updated in place there.
-                        tns = node1.Nodes.Find(tmpstr, false);
+                        tns = node1.Nodes.Find(cartName, false);
                         if (tns.Count() == 0)
                         {
-                            targetNode = node1.Nodes.Add(tmpstr, tmpstr, idx);
+                            targetNode = node1.Nodes.Add(cartName, cartName, idx);
                             targetNode.Tag = ci;
                            
                             if(monitored)
@@ -507,11 +500,11 @@ namespace DalraLix
                             node1 = wallUNode.Nodes.Add(grp, grp, 7);
                             node1.Tag = wi.groupid;
                         }
-                        string tmpName = wi.unitName;
-                        tns = node1.Nodes.Find(tmpName, false);
+                        string unitName = wi.unitName;
+                        tns = node1.Nodes.Find(unitName, false);
                         if (tns.Count() == 0)
                         {
-                            node1.Nodes.Add(tmpName, tmpName, 7);
+                            node1.Nodes.Add(unitName, unitName, 7);
                         }
                     }
                 }
@@ -519,7 +512,7 @@ namespace DalraLix
                 treeView.Visible = true;
                 // Sorting uses TreeNodeSorter, set in the constructor.
                 treeView.Sort();
-                if (ret)
+                if (expandRoot)
                     treeView.Nodes[0].Expand();
                 treeView.EndUpdate();
                 treeView.Refresh();
@@ -555,9 +548,9 @@ namespace DalraLix
                 tnode = g.cartsNode;
             }
 
-            TreeNode ssctree = treeView.Nodes[0];
+            TreeNode cartsRoot = treeView.Nodes[0];
             if (tnode != null)
-                restoreNode(ssctree, tnode);
+                restoreNode(cartsRoot, tnode);
         }
 
         internal void restoreNode(TreeNode treenode, tNodeClass tnode)
@@ -581,7 +574,7 @@ namespace DalraLix
 
         internal void saveTree()
         {
-            TreeNode ssctree;
+            TreeNode cartsRoot;
             tNodeClass tnode = null;
             tNodeClass tnode1 = null;
 
@@ -609,11 +602,10 @@ namespace DalraLix
                 }
             }
             // save the cart tree
-            ssctree = treeView.Nodes[0];
-            tnode.nodename = ssctree.Text;
-            TreeNode t = ssctree;
-            for(int i = 0; i < t.GetNodeCount(false); i++ )
-                saveNode(t.Nodes[i], tnode);
+            cartsRoot = treeView.Nodes[0];
+            tnode.nodename = cartsRoot.Text;
+            for(int i = 0; i < cartsRoot.GetNodeCount(false); i++ )
+                saveNode(cartsRoot.Nodes[i], tnode);
         }
 
         internal void saveNode(TreeNode treenode, tNodeClass tnode)
@@ -621,22 +613,20 @@ namespace DalraLix
             // Only the group structure is saved. Carts are placed again from their groupID.
             if (treenode.Tag != null)       // if we have a tag it is a cart, ignore it
                 return;
-            tNodeClass parent = tnode;
             tNodeClass tn = new tNodeClass();
             tn.nodename = treenode.Text;
-            TreeNode tr = treenode;
-            for (int i = 0; i < tr.GetNodeCount(false); i++)
+            for (int i = 0; i < treenode.GetNodeCount(false); i++)
             {
-                var t1 = tr.Nodes[i];
+                var t1 = treenode.Nodes[i];
                 if(t1.Tag == null )
                     saveNode(t1, tn);
             }
-            int rN = -1;
+            int existingIndex = -1;
             // A child with a matching entry is replaced, so saving again leaves one entry for each
             // group.
-            if ((rN = parent.findNode(tn)) != -1)
-                parent.children.RemoveAt(rN);
-            parent.children.Add(tn);
+            if ((existingIndex = tnode.findNode(tn)) != -1)
+                tnode.children.RemoveAt(existingIndex);
+            tnode.children.Add(tn);
         }
     }
 }

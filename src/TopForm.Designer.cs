@@ -27,14 +27,14 @@ namespace DalraLix
         private ToolStripMenuItem iconViewToolStripMenuItem;
         private ToolStripMenuItem listViewToolStripMenuItem;
         internal MenuStrip menuStrip1;
-        private ToolStripMenuItem aboutToolStripMenuItem;
+        private ToolStripMenuItem historyToolStripMenuItem;
 
         private ToolStripMenuItem fmSetupToolStripMenuItem;
         private ToolStripMenuItem helpToolStripMenuItem;
         private ToolStripMenuItem userGuideToolStripMenuItem;
         internal System.Diagnostics.EventLog FMEventLog;
         private ToolStripSeparator toolStripSeparator1;
-        internal Label initalizingDBLabel;
+        internal Label initializingDBLabel;
         internal Panel formPanel;
         internal static bool reset_requested = false;
         private ToolStripMenuItem cartsConfigurationToolStripMenuItem;
@@ -43,13 +43,13 @@ namespace DalraLix
         private ToolStripProgressBar refreshTimeToolStripProgressBar;
         internal static bool m_bInUpdate = false;
         private System.Windows.Forms.Timer refreshProgressBarTimer;
-        private ToolStripMenuItem aboutToolStripMenuItem1;
+        private ToolStripMenuItem aboutToolStripMenuItem;
         private SplitContainer splitContainer2;
         internal BackgroundWorker backgroundWorker1 = new BackgroundWorker();
         internal currSelectionType currSelType = currSelectionType.All;
 
         private ToolStripMenuItem defaultLayoutToolStripMenuItem;
-        private ToolStripMenuItem resetToolStripMenuItem1;
+        private ToolStripMenuItem resetToolStripMenuItem;
         private ToolStripMenuItem viewToolStripMenuItem;
         private int expired_counter = 360;
         private int expiration_interval = 3600000;
@@ -113,7 +113,7 @@ namespace DalraLix
             this.OFFVIEW = new System.Windows.Forms.ListView();
             this.tabPage2 = new System.Windows.Forms.TabPage();
             this.BLVIEW = new System.Windows.Forms.ListView();
-            this.initalizingDBLabel = new System.Windows.Forms.Label();
+            this.initializingDBLabel = new System.Windows.Forms.Label();
             this.topformStatusStrip = new System.Windows.Forms.StatusStrip();
             this.toolStripStatusLabel2 = new System.Windows.Forms.ToolStripStatusLabel();
             this.toolStripCartNumber = new System.Windows.Forms.ToolStripStatusLabel();
@@ -127,15 +127,15 @@ namespace DalraLix
             this.defaultLayoutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.cartsConfigurationToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.fmSetupToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.resetToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.historyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            this.resetToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.viewToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.changeDatabaseToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.reportsToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.userGuideToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.toolStripSeparator1 = new System.Windows.Forms.ToolStripSeparator();
-            this.aboutToolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.browser = new System.Windows.Forms.WebBrowser();
             this.heartbeatTimer = new System.Windows.Forms.Timer(this.components);
             this.maxUsersLabel = new System.Windows.Forms.Label();
@@ -175,7 +175,7 @@ namespace DalraLix
             this.splitContainer1.Location = new System.Drawing.Point(0, 0);
             this.splitContainer1.Name = "splitContainer1";
             this.splitContainer1.Panel1.Controls.Add(this.splitContainer2);
-            this.splitContainer1.Panel2.Controls.Add(this.initalizingDBLabel);
+            this.splitContainer1.Panel2.Controls.Add(this.initializingDBLabel);
             this.splitContainer1.Panel2.Controls.Add(this.sortingProgressIndicator);
             this.splitContainer1.Size = new System.Drawing.Size(1024, 524);
             this.splitContainer1.SplitterDistance = 169;
@@ -256,17 +256,17 @@ namespace DalraLix
             this.BLVIEW.UseCompatibleStateImageBehavior = false;
             this.BLVIEW.View = System.Windows.Forms.View.Tile;
             // 
-            // initalizingDBLabel
+            // initializingDBLabel
             // 
-            this.initalizingDBLabel.AutoSize = true;
-            this.initalizingDBLabel.BackColor = System.Drawing.Color.Tan;
-            this.initalizingDBLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 20.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.initalizingDBLabel.ForeColor = System.Drawing.Color.Blue;
-            this.initalizingDBLabel.Location = new System.Drawing.Point(210, 220);
-            this.initalizingDBLabel.Name = "initalizingDBLabel";
-            this.initalizingDBLabel.Size = new System.Drawing.Size(407, 31);
-            this.initalizingDBLabel.TabIndex = 2;
-            this.initalizingDBLabel.Text = "Awaiting Initial Cart Check-ins";
+            this.initializingDBLabel.AutoSize = true;
+            this.initializingDBLabel.BackColor = System.Drawing.Color.Tan;
+            this.initializingDBLabel.Font = new System.Drawing.Font("Microsoft Sans Serif", 20.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.initializingDBLabel.ForeColor = System.Drawing.Color.Blue;
+            this.initializingDBLabel.Location = new System.Drawing.Point(210, 220);
+            this.initializingDBLabel.Name = "initializingDBLabel";
+            this.initializingDBLabel.Size = new System.Drawing.Size(407, 31);
+            this.initializingDBLabel.TabIndex = 2;
+            this.initializingDBLabel.Text = "Awaiting Initial Cart Check-ins";
             // 
             // topformStatusStrip
             // 
@@ -332,7 +332,7 @@ namespace DalraLix
             this.viewModeToolStripMenuItem,
             this.cartsConfigurationToolStripMenuItem,
             this.fmSetupToolStripMenuItem,
-            this.aboutToolStripMenuItem,
+            this.historyToolStripMenuItem,
             this.helpToolStripMenuItem});
             this.menuStrip1.Location = new System.Drawing.Point(0, 0);
             this.menuStrip1.Margin = new System.Windows.Forms.Padding(0, 0, 0, 10);
@@ -394,24 +394,24 @@ namespace DalraLix
             this.fmSetupToolStripMenuItem.Text = "Fleet Manager Setup";
             this.fmSetupToolStripMenuItem.Click += new System.EventHandler(this.setupToolStripMenuItem_Click);
             // 
-            // aboutToolStripMenuItem
+            // historyToolStripMenuItem
             // 
-            this.aboutToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.resetToolStripMenuItem1,
+            this.historyToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
+            this.resetToolStripMenuItem,
             this.viewToolStripMenuItem,
             this.changeDatabaseToolStripMenuItem,
             this.reportsToolStripMenuItem});
-            this.aboutToolStripMenuItem.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
-            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
-            this.aboutToolStripMenuItem.Size = new System.Drawing.Size(60, 20);
-            this.aboutToolStripMenuItem.Text = "History";
+            this.historyToolStripMenuItem.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.historyToolStripMenuItem.Name = "historyToolStripMenuItem";
+            this.historyToolStripMenuItem.Size = new System.Drawing.Size(60, 20);
+            this.historyToolStripMenuItem.Text = "History";
             // 
-            // resetToolStripMenuItem1
+            // resetToolStripMenuItem
             // 
-            this.resetToolStripMenuItem1.Name = "resetToolStripMenuItem1";
-            this.resetToolStripMenuItem1.Size = new System.Drawing.Size(177, 22);
-            this.resetToolStripMenuItem1.Text = "Reset Carts Data";
-            this.resetToolStripMenuItem1.Click += new System.EventHandler(this.resetToolStripMenuItem1_Click);
+            this.resetToolStripMenuItem.Name = "resetToolStripMenuItem";
+            this.resetToolStripMenuItem.Size = new System.Drawing.Size(177, 22);
+            this.resetToolStripMenuItem.Text = "Reset Carts Data";
+            this.resetToolStripMenuItem.Click += new System.EventHandler(this.resetToolStripMenuItem_Click);
             // 
             // viewToolStripMenuItem
             // 
@@ -439,7 +439,7 @@ namespace DalraLix
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.userGuideToolStripMenuItem,
             this.toolStripSeparator1,
-            this.aboutToolStripMenuItem1});
+            this.aboutToolStripMenuItem});
             this.helpToolStripMenuItem.Font = new System.Drawing.Font("Tahoma", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Size = new System.Drawing.Size(44, 20);
@@ -457,12 +457,12 @@ namespace DalraLix
             this.toolStripSeparator1.Name = "toolStripSeparator1";
             this.toolStripSeparator1.Size = new System.Drawing.Size(216, 6);
             // 
-            // aboutToolStripMenuItem1
+            // aboutToolStripMenuItem
             // 
-            this.aboutToolStripMenuItem1.Name = "aboutToolStripMenuItem1";
-            this.aboutToolStripMenuItem1.Size = new System.Drawing.Size(219, 22);
-            this.aboutToolStripMenuItem1.Text = "About";
-            this.aboutToolStripMenuItem1.Click += new System.EventHandler(this.aboutToolStripMenuItem1_Click);
+            this.aboutToolStripMenuItem.Name = "aboutToolStripMenuItem";
+            this.aboutToolStripMenuItem.Size = new System.Drawing.Size(219, 22);
+            this.aboutToolStripMenuItem.Text = "About";
+            this.aboutToolStripMenuItem.Click += new System.EventHandler(this.aboutToolStripMenuItem_Click);
             // 
             // browser
             // 
@@ -647,7 +647,7 @@ namespace DalraLix
                         }
                         reader.Close();
 
-                        string[] pos = li.Split('&');
+                        string[] cartNames = li.Split('&');
                         for (int k = 0; k < ctr; k++)
                         {
                             lock (CheckinServer.carts)
@@ -655,16 +655,14 @@ namespace DalraLix
                                 bool match = false;
                                 CheckinServer.carts.ForEach((c1) =>
                                 {
-                                    int bck = c1.cartName.CompareTo(pos[k]);
-
-                                    if (bck == 0)
+                                    if (c1.cartName.CompareTo(cartNames[k]) == 0)
                                         match = true;
                                 });
                                 if(!match)
                                 {
                                     CartInfo rec = new CartInfo();
                              
-                                    rec.cartName = pos[k];
+                                    rec.cartName = cartNames[k];
                                     rec.currentCartStatus = CartStatus.Off_Line;
                                     rec.priorCartStatus = CartStatus.Off_Line;
                                     rec.username = "";
@@ -732,9 +730,7 @@ namespace DalraLix
 
         private void TopForm_SizeChanged(object sender, EventArgs e)
         {
-            Size x = this.Size;
-            int wval = x.Width;
-            this.topformStatusStrip.Location = new Point(wval - 325, 0);
+            this.topformStatusStrip.Location = new Point(this.Size.Width - 325, 0);
         }
 
         private void heartbeatTimer_Tick(object sender, EventArgs e)
@@ -862,7 +858,7 @@ namespace DalraLix
             //Sorting the carts list indicator
             listViewClass.restoreColumnLayout(false);
             sortingProgressIndicator.Start();
-            initalizingDBLabel.BackColor  = SetupBox.backgroundColor;
+            initializingDBLabel.BackColor  = SetupBox.backgroundColor;
             sortingProgressIndicator.BackColor = SetupBox.backgroundColor;
         }
 
@@ -982,13 +978,13 @@ namespace DalraLix
         }
         private void cartsConfigurationToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            bool okSelected = false;
+            bool groupSelected = false;
             bool cartSelected = false;
             bool allSelected = false;
 
             if (currSelType == currSelectionType.Group)
             {
-                okSelected = true;
+                groupSelected = true;
             }
             else if (currSelType == currSelectionType.Cart)
             {
@@ -1013,7 +1009,7 @@ namespace DalraLix
                 ProgramMain.topForm.cartConfig.sendToGroupButton.Enabled = true;
                 ProgramMain.topForm.cartConfig.sendAllButton.Enabled = true;
             }
-            else if (okSelected == true)
+            else if (groupSelected == true)
             {
                 ProgramMain.topForm.cartConfig.sendToGroupButton.Text = "To: " + listViewClass.selected_groupID;
                 ProgramMain.topForm.cartConfig.sendToGroupButton.Enabled = true;
@@ -1028,7 +1024,7 @@ namespace DalraLix
         }
 
  
-        private void aboutToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             AboutBox about = new AboutBox();
             about.Visible = true;
@@ -1040,7 +1036,7 @@ namespace DalraLix
             listViewClass.defaultColumnLayout();            
         }
 
-        private void resetToolStripMenuItem1_Click(object sender, EventArgs e)
+        private void resetToolStripMenuItem_Click(object sender, EventArgs e)
         {
             lock (CheckinServer.carts)
             {
@@ -1096,8 +1092,8 @@ namespace DalraLix
 
         private void reportsToolStripMenuItem_Click(object sender, EventArgs e)
         { 
-            ReportMgr RptSelectshow = new ReportMgr();
-            RptSelectshow.ShowRptSelect();
+            ReportMgr rMgr = new ReportMgr();
+            rMgr.ShowRptSelect();
         }
 
         private void splitContainer2_Panel2_Paint(object sender, PaintEventArgs e)
