@@ -19,7 +19,7 @@ namespace DalraLix
         {
             InitializeComponent();  //Required for window designer support
 
-            //Initialize all the dropdown lists in the CartConfiog Dialog Box.  Anything NOT initialized will be set to a "" blank.
+            //Initialize all the dropdown lists in the CartConfig Dialog Box.  Anything NOT initialized will be set to a "" blank.
             pin1ComboBox.SelectedIndex = 0;
             pin2ComboBox.SelectedIndex = 0;
             cycleXtenderCombo.SelectedIndex = 0;
@@ -40,7 +40,7 @@ namespace DalraLix
             rechgMsgDispTimeComboBox.SelectedIndex = 0;
             hibernateComboBox.Text = "";
             onScreenDisplayComboBox.SelectedIndex = 0;
-            CConfigcp.Text = "";
+            comPortTextBox.Text = "";
        
             //Provide context support with HelpProvider services
             string pinhelptext = "If a cart is equipped with drawers with electronic locks, the unlock PIN numbers may be changed by selecting a new PIN number from the dropdown list for PIN1 and/or PIN2.  \nThe default PINs are “D1”, “D2” (meaning number 1 and number 2 on the keyboard – not keypad) ";
@@ -156,22 +156,19 @@ namespace DalraLix
         //***********************************************************************************
         internal void SendCCConfig(Command cmd)
         {
-            string data, txtbox;
+            string data, configString;
             string battxfield = null;
-
-            DateTime MyDateTime = DateTime.Now;//Get date and time
-            MyDateTime.ToShortTimeString();  //convert to shorttimestring format
 
             if (battStartDateTimePicker.Checked)
             {
-                DateTime battdt = DateTime.Parse(battStartDateTimePicker.Text.ToString(CultureInfo.CurrentCulture), CultureInfo.CurrentCulture);
+                DateTime battdt = DateTime.Parse(battStartDateTimePicker.Text, CultureInfo.CurrentCulture);
                 battxfield = battdt.ToString("MMM-dd-yy");
             }
             if (!battStartDateTimePicker.Checked)
             {
                 battxfield = null;
             }
-            txtbox = Environment.MachineName + "&" + pin1ComboBox.Text + "&" + pin2ComboBox.Text + "&" + cycleXtenderCombo.Text + "&" + battxfield + "&" + eDrawerUnlockTimeComboBox.Text + "&" + fmOneServerTextBox.Text + "&" + fmTwoServerTextBox.Text + "&" + fmThreeServerTextBox.Text + "&" + emailServerNameTextBox.Text + "&" + emailAcctUserNameTextBox.Text + "&" + emailToTextBox.Text + "&" + emailPasswordTextBox.Text + "&" + emailPortTextBox.Text + "&" + emailBattLowMsgEnableComboBox.Text + "&" + emailReplBattMsgEnableComboBox.Text + "&" + rechgMsgDispTimeComboBox.Text + "&" + hibernateComboBox.Text + "&" + onScreenDisplayComboBox.Text + "&" + SetupBox.ComPort + ",";
+            configString = Environment.MachineName + "&" + pin1ComboBox.Text + "&" + pin2ComboBox.Text + "&" + cycleXtenderCombo.Text + "&" + battxfield + "&" + eDrawerUnlockTimeComboBox.Text + "&" + fmOneServerTextBox.Text + "&" + fmTwoServerTextBox.Text + "&" + fmThreeServerTextBox.Text + "&" + emailServerNameTextBox.Text + "&" + emailAcctUserNameTextBox.Text + "&" + emailToTextBox.Text + "&" + emailPasswordTextBox.Text + "&" + emailPortTextBox.Text + "&" + emailBattLowMsgEnableComboBox.Text + "&" + emailReplBattMsgEnableComboBox.Text + "&" + rechgMsgDispTimeComboBox.Text + "&" + hibernateComboBox.Text + "&" + onScreenDisplayComboBox.Text + "&" + SetupBox.ComPort + ",";
 
             switch (cmd)
             {
@@ -179,7 +176,7 @@ namespace DalraLix
                     if (ProgramMain.topForm.listViewClass.selected_cartName.EndsWith("-demo") == false)
                     {
                         // Encrypt the byte array
-                        data = Encrypt(txtbox);
+                        data = Encrypt(configString);
                         // initialize the request
                         request = (HttpWebRequest)WebRequest.Create("http://" + ProgramMain.topForm.listViewClass.selected_cartName + ":" + SetupBox.ComPort + "/CCConfiguration/" + data);
                         request.Proxy = null;
@@ -190,14 +187,14 @@ namespace DalraLix
                 case Command.ConfigToGroup:
                     lock (CartsCopy.cartsCopy)
                     {
-                        foreach (CartInfo carton in CartsCopy.cartsCopy)
+                        foreach (CartInfo cart in CartsCopy.cartsCopy)
                         {
-                            if (carton.cartName.EndsWith("-demo") == false && carton.currentCartStatus != CartStatus.More_1_Hr && carton.currentCartStatus != CartStatus.More_4_Hrs && carton.currentCartStatus != CartStatus.Off_Line && ProgramMain.topForm.listViewClass.selected_groupID.Equals(carton.groupID))
+                            if (cart.cartName.EndsWith("-demo") == false && cart.currentCartStatus != CartStatus.More_1_Hr && cart.currentCartStatus != CartStatus.More_4_Hrs && cart.currentCartStatus != CartStatus.Off_Line && ProgramMain.topForm.listViewClass.selected_groupID.Equals(cart.groupID))
                             {
                                 // Encrypt the byte array
-                                data = Encrypt(txtbox);
+                                data = Encrypt(configString);
                                 // initialize the request
-                                request = (HttpWebRequest)WebRequest.Create("http://" + carton.cartName + ":" + SetupBox.ComPort + "/CCConfiguration/" + data);
+                                request = (HttpWebRequest)WebRequest.Create("http://" + cart.cartName + ":" + SetupBox.ComPort + "/CCConfiguration/" + data);
                                 request.Proxy = null;
                                 ProcessRequest(request);
 
@@ -214,14 +211,14 @@ namespace DalraLix
                     {
                         lock (CartsCopy.cartsCopy)
                         {
-                            foreach (CartInfo carton in CartsCopy.cartsCopy)
+                            foreach (CartInfo cart in CartsCopy.cartsCopy)
                             {
-                                if (carton.cartName.EndsWith("-demo") == false && carton.currentCartStatus != CartStatus.More_1_Hr && carton.currentCartStatus != CartStatus.More_4_Hrs && carton.currentCartStatus != CartStatus.Off_Line)
+                                if (cart.cartName.EndsWith("-demo") == false && cart.currentCartStatus != CartStatus.More_1_Hr && cart.currentCartStatus != CartStatus.More_4_Hrs && cart.currentCartStatus != CartStatus.Off_Line)
                                 {
                                     // encrypt the byte array
-                                    data = Encrypt(txtbox);
+                                    data = Encrypt(configString);
                                     // initialize the request
-                                    request = (HttpWebRequest)WebRequest.Create("http://" + carton.cartName + ":" + SetupBox.ComPort + "/CCConfiguration/" + data);
+                                    request = (HttpWebRequest)WebRequest.Create("http://" + cart.cartName + ":" + SetupBox.ComPort + "/CCConfiguration/" + data);
                                     request.Proxy = null;
                                     ProcessRequest(request);
                                 }
@@ -262,14 +259,12 @@ namespace DalraLix
             {
                 // for WPF Client Applets with different port # will generate a WebException error 
                 // code for port 1223 or...; When this occur, using port 1223 to send the messages
-                string data, txtbox;
-                DateTime MyDateTime = DateTime.Now;//Get date and time
-                MyDateTime.ToShortTimeString();  //convert to shorttimestring format
+                string data, configString;
                 string battxfield = null;
 
                 if (battStartDateTimePicker.Checked)
                 {
-                    DateTime battdt = DateTime.Parse(battStartDateTimePicker.Text.ToString(CultureInfo.CurrentCulture), CultureInfo.CurrentCulture);
+                    DateTime battdt = DateTime.Parse(battStartDateTimePicker.Text, CultureInfo.CurrentCulture);
                     battxfield = battdt.ToString("MMM-dd-yy");
                 }
                 
@@ -278,20 +273,19 @@ namespace DalraLix
                     battxfield = null;
                 }
                
-                txtbox = Environment.MachineName + "&" + pin1ComboBox.Text + "&" + pin2ComboBox.Text + "&" + cycleXtenderCombo.Text + "&" + battxfield + "&" + eDrawerUnlockTimeComboBox.Text + "&" + fmOneServerTextBox.Text + "&" + fmTwoServerTextBox.Text + "&" + fmThreeServerTextBox.Text + "&" + emailServerNameTextBox.Text + "&" + emailAcctUserNameTextBox.Text + "&" + emailToTextBox.Text + "&" + emailPasswordTextBox.Text + "&" + emailPortTextBox.Text + "&" + emailBattLowMsgEnableComboBox.Text + "&" + emailReplBattMsgEnableComboBox.Text + "&" + rechgMsgDispTimeComboBox.Text +"&"+ hibernateComboBox.Text + "&" + onScreenDisplayComboBox.Text + "&" + "1223" + ",";
+                configString = Environment.MachineName + "&" + pin1ComboBox.Text + "&" + pin2ComboBox.Text + "&" + cycleXtenderCombo.Text + "&" + battxfield + "&" + eDrawerUnlockTimeComboBox.Text + "&" + fmOneServerTextBox.Text + "&" + fmTwoServerTextBox.Text + "&" + fmThreeServerTextBox.Text + "&" + emailServerNameTextBox.Text + "&" + emailAcctUserNameTextBox.Text + "&" + emailToTextBox.Text + "&" + emailPasswordTextBox.Text + "&" + emailPortTextBox.Text + "&" + emailBattLowMsgEnableComboBox.Text + "&" + emailReplBattMsgEnableComboBox.Text + "&" + rechgMsgDispTimeComboBox.Text +"&"+ hibernateComboBox.Text + "&" + onScreenDisplayComboBox.Text + "&" + "1223" + ",";
                 
                         // encrypt the byte array
-                        data = Encrypt(txtbox);
+                        data = Encrypt(configString);
                         // initialize the request
                         request = (HttpWebRequest)WebRequest.Create("http://" + ((HttpWebRequest)parameter).RequestUri.Host + ":" + "1223" + "/CCConfiguration/" + data);
                         request.Proxy = null;
-                        HttpWebRequest httpPort1223Request = request;
                         try
                         {
                             
-                            httpPort1223Request.GetResponse();
+                            request.GetResponse();
                             Thread.Sleep(1000);
-                            httpPort1223Request.Abort();
+                            request.Abort();
                         }
                         catch
                         {
@@ -318,14 +312,14 @@ namespace DalraLix
 
             MemoryStream stream = new MemoryStream(buffer2.Length);
 
-            DESCryptoServiceProvider cryptic = new DESCryptoServiceProvider();
-            cryptic.Padding = PaddingMode.PKCS7;
-            ICryptoTransform encrypt = cryptic.CreateEncryptor(key, key);
+            DESCryptoServiceProvider desProvider = new DESCryptoServiceProvider();
+            desProvider.Padding = PaddingMode.PKCS7;
+            ICryptoTransform encrypt = desProvider.CreateEncryptor(key, key);
 
             CryptoStream cs = new CryptoStream(stream, encrypt, CryptoStreamMode.Write);
             cs.Write(buffer1, 0, buffer1.Length);
             cs.FlushFinalBlock();
-            cryptic.Clear();
+            desProvider.Clear();
 
             buffer2 = stream.ToArray();
             string encryptedData = Convert.ToBase64String(buffer2);
@@ -335,7 +329,7 @@ namespace DalraLix
         internal void ResetConfigBoxes()
         {
             // Clear the Config Dialog Box
-            //Initialize all the dropdown lists in the CartConfiog Dialog Box.  Anything NOT initialized will be set to a "" blank.
+            //Initialize all the dropdown lists in the CartConfig Dialog Box.  Anything NOT initialized will be set to a "" blank.
             pin1ComboBox.SelectedIndex = 0;
             pin2ComboBox.SelectedIndex = 0;
             cycleXtenderCombo.SelectedIndex = 0;
@@ -357,7 +351,7 @@ namespace DalraLix
             hibernateComboBox.SelectedIndex = 0; // reset the power supply dropdown field
             onScreenDisplayComboBox.SelectedIndex = 0;
             
-            CConfigcp.Text = SetupBox.ComPort;
+            comPortTextBox.Text = SetupBox.ComPort;
             ResetConfigButtons();
         }
 
@@ -430,7 +424,7 @@ namespace DalraLix
             rechgMsgDispTimeComboBox.Text = words[17];
             hibernateComboBox.Text = words[30];
             onScreenDisplayComboBox.Text = words[31];
-            CConfigcp.Text = words[32]; 
+            comPortTextBox.Text = words[32]; 
 
             
         }
@@ -464,11 +458,11 @@ namespace DalraLix
         private GroupBox eDrawerUnlockTimeGroupBox;
         internal ComboBox eDrawerUnlockTimeComboBox;
         private TextBox serverOneNameTextBox;
-        private Label serverOneNameLlabel;
+        private Label serverOneNameLabel;
         private TextBox serverTwoNameTextBox;
-        private Label serverTwoNameLlabel;
+        private Label serverTwoNameLabel;
         private TextBox serverThreeNameTextBox;
-        private Label serverThreeNameLlabel;
+        private Label serverThreeNameLabel;
         private GroupBox fmServerGroupBox;
         private Label label3;
         private TextBox fmThreeServerTextBox;
@@ -489,7 +483,7 @@ namespace DalraLix
         internal ComboBox onScreenDisplayComboBox;
         private HelpProvider helpProvider1;
         private Label label6;
-        private TextBox CConfigcp;
+        private TextBox comPortTextBox;
 
         protected override void Dispose(bool disposing)
         {
@@ -530,11 +524,11 @@ namespace DalraLix
             this.emailServerNameLabel = new Label();
             this.emailServerNameTextBox = new TextBox();
             this.serverOneNameTextBox = new TextBox();
-            this.serverOneNameLlabel = new Label();
+            this.serverOneNameLabel = new Label();
             this.serverTwoNameTextBox = new TextBox();
-            this.serverTwoNameLlabel = new Label();
+            this.serverTwoNameLabel = new Label();
             this.serverThreeNameTextBox = new TextBox();
-            this.serverThreeNameLlabel = new Label();
+            this.serverThreeNameLabel = new Label();
             this.fmServerGroupBox = new GroupBox();
             this.label3 = new Label();
             this.fmThreeServerTextBox = new TextBox();
@@ -555,7 +549,7 @@ namespace DalraLix
             this.onScreenDisplayComboBox = new ComboBox();
             this.helpProvider1 = new HelpProvider();
             this.label6 = new Label();
-            this.CConfigcp = new TextBox();
+            this.comPortTextBox = new TextBox();
             this.eDrawerUnlockTimeGroupBox.SuspendLayout();
             this.pinsGroupBox.SuspendLayout();
             this.battDateGroupBox.SuspendLayout();
@@ -859,14 +853,14 @@ namespace DalraLix
             this.serverOneNameTextBox.Size = new Size(231, 20);
             this.serverOneNameTextBox.TabIndex = 0;
             // 
-            // serverOneNameLlabel
+            // serverOneNameLabel
             // 
-            this.serverOneNameLlabel.AutoSize = true;
-            this.serverOneNameLlabel.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.serverOneNameLlabel.Location = new Point(24, 23);
-            this.serverOneNameLlabel.Name = "serverOneNameLlabel";
-            this.serverOneNameLlabel.Size = new Size(126, 15);
-            this.serverOneNameLlabel.TabIndex = 1;
+            this.serverOneNameLabel.AutoSize = true;
+            this.serverOneNameLabel.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.serverOneNameLabel.Location = new Point(24, 23);
+            this.serverOneNameLabel.Name = "serverOneNameLabel";
+            this.serverOneNameLabel.Size = new Size(126, 15);
+            this.serverOneNameLabel.TabIndex = 1;
             // 
             // serverTwoNameTextBox
             // 
@@ -876,15 +870,15 @@ namespace DalraLix
             this.serverTwoNameTextBox.Size = new Size(231, 20);
             this.serverTwoNameTextBox.TabIndex = 2;
             // 
-            // serverTwoNameLlabel
+            // serverTwoNameLabel
             // 
-            this.serverTwoNameLlabel.AutoSize = true;
-            this.serverTwoNameLlabel.Enabled = false;
-            this.serverTwoNameLlabel.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.serverTwoNameLlabel.Location = new Point(280, 107);
-            this.serverTwoNameLlabel.Name = "serverTwoNameLlabel";
-            this.serverTwoNameLlabel.Size = new Size(126, 15);
-            this.serverTwoNameLlabel.TabIndex = 3;
+            this.serverTwoNameLabel.AutoSize = true;
+            this.serverTwoNameLabel.Enabled = false;
+            this.serverTwoNameLabel.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.serverTwoNameLabel.Location = new Point(280, 107);
+            this.serverTwoNameLabel.Name = "serverTwoNameLabel";
+            this.serverTwoNameLabel.Size = new Size(126, 15);
+            this.serverTwoNameLabel.TabIndex = 3;
             // 
             // serverThreeNameTextBox
             // 
@@ -894,15 +888,15 @@ namespace DalraLix
             this.serverThreeNameTextBox.Size = new Size(231, 20);
             this.serverThreeNameTextBox.TabIndex = 4;
             // 
-            // serverThreeNameLlabel
+            // serverThreeNameLabel
             // 
-            this.serverThreeNameLlabel.AutoSize = true;
-            this.serverThreeNameLlabel.Enabled = false;
-            this.serverThreeNameLlabel.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
-            this.serverThreeNameLlabel.Location = new Point(24, 97);
-            this.serverThreeNameLlabel.Name = "serverThreeNameLlabel";
-            this.serverThreeNameLlabel.Size = new Size(135, 15);
-            this.serverThreeNameLlabel.TabIndex = 5;
+            this.serverThreeNameLabel.AutoSize = true;
+            this.serverThreeNameLabel.Enabled = false;
+            this.serverThreeNameLabel.Font = new Font("Microsoft Sans Serif", 9F, FontStyle.Regular, GraphicsUnit.Point, ((byte)(0)));
+            this.serverThreeNameLabel.Location = new Point(24, 97);
+            this.serverThreeNameLabel.Name = "serverThreeNameLabel";
+            this.serverThreeNameLabel.Size = new Size(135, 15);
+            this.serverThreeNameLabel.TabIndex = 5;
             // 
             // fmServerGroupBox
             // 
@@ -1120,13 +1114,13 @@ namespace DalraLix
             this.label6.TabIndex = 36;
             this.label6.Text = "Communication Port";
             // 
-            // CConfigcp
+            // comPortTextBox
             // 
-            this.CConfigcp.Location = new Point(30, 299);
-            this.CConfigcp.Name = "CConfigcp";
-            this.CConfigcp.Size = new Size(48, 20);
-            this.CConfigcp.TabIndex = 37;
-            this.CConfigcp.TextAlign = HorizontalAlignment.Center;
+            this.comPortTextBox.Location = new Point(30, 299);
+            this.comPortTextBox.Name = "comPortTextBox";
+            this.comPortTextBox.Size = new Size(48, 20);
+            this.comPortTextBox.TabIndex = 37;
+            this.comPortTextBox.TextAlign = HorizontalAlignment.Center;
             // 
             // CartConfig
             // 
@@ -1134,7 +1128,7 @@ namespace DalraLix
             this.AutoScaleMode = AutoScaleMode.Font;
             this.ClientSize = new Size(823, 341);
             this.ControlBox = false;
-            this.Controls.Add(this.CConfigcp);
+            this.Controls.Add(this.comPortTextBox);
             this.Controls.Add(this.label6);
             this.Controls.Add(this.groupBox2);
             this.Controls.Add(this.loadParaButton);

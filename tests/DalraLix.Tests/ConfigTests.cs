@@ -106,7 +106,7 @@ namespace DalraLix.Tests
                 Assert.Equal("K", form.cartConfig.pin2ComboBox.Text);
                 Assert.Equal("10 seconds", form.cartConfig.rechgMsgDispTimeComboBox.Text);
                 Assert.Equal("True", form.cartConfig.hibernateComboBox.Text);
-                Assert.Equal("80", Fleet.Field<TextBox>(form.cartConfig, "CConfigcp").Text);
+                Assert.Equal("80", Fleet.Field<TextBox>(form.cartConfig, "comPortTextBox").Text);
                 form.cartConfig.configCloseButton.PerformClick();
             });
         }
