@@ -705,7 +705,7 @@ namespace DalraLix
                         int currPos,
                         bool rtVis, 
                         int rtPos,
-                        bool cydcxtrVis,
+                        bool cycxtrVis,
                         int cycxtrPos,
                         bool heartbtVis,
                         int heartbtPos,
@@ -763,7 +763,7 @@ namespace DalraLix
             this.current_pos = currPos;
             this.runtime_remaining_visible = rtVis;
             this.runtime_remaining_pos = rtPos;
-            this.cyclextndr_visible = cydcxtrVis;
+            this.cyclextndr_visible = cycxtrVis;
             this.cyclextndr_pos = cycxtrPos;
             this.heartbeatInterval_visible = heartbtVis;
             this.heartbeatInterval_pos = heartbtPos;

@@ -59,7 +59,6 @@ namespace DalraLix
 				int retval = tmpDB.Connect(false);
 				if (retval == 0)
 				{
-					int i = 0;
 					long Ticks;
 					foreach (CartInfo c in dbcartsCopy)
 					{
@@ -71,7 +70,6 @@ namespace DalraLix
 							if (TopForm.groups[0].IsMonitored(c.cartName))
 								bMonitored = true;
 						}
-						i++;
 						tmpDB.SaveCartInfo(c, bMonitored, Ticks);
 					}
 
@@ -101,7 +99,7 @@ namespace DalraLix
       int license_max;
 
       System.Windows.Forms.Cursor cursorState;
-      string OK = "";
+      string OFF = "";
       string BLOW = "";
 
       lock (cartsCopy)
@@ -253,7 +251,7 @@ namespace DalraLix
 					
 		      if ((c.currentCartStatus == CartStatus.Off_Line) || (c.currentCartStatus == CartStatus.More_1_Hr) || (c.currentCartStatus == CartStatus.More_4_Hrs))
 			{
-			  OK = OK + c.cartName + "     " +w.groupID+",";
+			  OFF = OFF + c.cartName + "     " +w.groupID+",";
 			}
 					
 		      if (c.currentCartStatus == CartStatus.Batt_Low)
@@ -267,7 +265,7 @@ namespace DalraLix
 	      // and the rows leave it out. E.g. "A     1,B     2," splits into 3 parts, shown as 2.
 	      char[] spl = new char[] { ',' };
 	      battlow = BLOW.Split(spl);
-	      off = OK.Split(spl);
+	      off = OFF.Split(spl);
 	  
 	      int offLength = off.Length - 1;
 	      int battlowLength = battlow.Length - 1;
@@ -350,7 +348,7 @@ namespace DalraLix
 			
     internal string heartBeatInterval;
     internal string warningDisplayTime;
-    internal string comportt;
+    internal string comPort;
 
     public CartInfo()
       {
@@ -373,7 +371,7 @@ namespace DalraLix
 	battStartDate = DateTime.Parse("1-1-2012");
 	heartBeatInterval = "";
 	warningDisplayTime = "";
-	comportt = "";
+	comPort = "";
       }
   }
 }

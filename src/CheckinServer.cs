@@ -237,20 +237,20 @@ namespace DalraLix
             byte[] decrypted = new byte[message.Length];
 
             // Declare a new DESCryptoServiceProvider object.
-            DESCryptoServiceProvider tdesProvider = new DESCryptoServiceProvider();
+            DESCryptoServiceProvider desProvider = new DESCryptoServiceProvider();
 
             // Declare a MemoryStream as the backing store for the decrypted data.
             MemoryStream msDecrypt = new MemoryStream(message);
 
             // Declare an ICryptoTransform, set it to the DesCryptoServiceProvider
             // object's Decryptor, and declare a CryptoStream using these objects.
-            ICryptoTransform decryptor = tdesProvider.CreateDecryptor(input, input);
+            ICryptoTransform decryptor = desProvider.CreateDecryptor(input, input);
             CryptoStream csDecrypt = new CryptoStream(msDecrypt, decryptor, CryptoStreamMode.Read);
             csDecrypt.Read(decrypted, 0, decrypted.Length);
 
             string cleartext = Encoding.UTF8.GetString(decrypted);
             csDecrypt.Dispose();
-            tdesProvider.Dispose();
+            desProvider.Dispose();
             return cleartext;
         }
 

@@ -239,7 +239,7 @@ namespace DalraLix
             // Connect returns 11 when the target database is missing: SQL Server reports that
             // failure at severity 11, and the SQLite and MySQL branches of Connect map their "does
             // not exist" and "Unknown database" messages to 11.
-            if (icode == 11)      // database doesn't exist
+            if (icode == (int)WelvevikDBErrors.DBMissing)      // database doesn't exist
             {
                 // The configured name is created, so the reconnect through buildConnStr() finds it.
                 string s = "CREATE DATABASE " + m_database;
@@ -439,19 +439,19 @@ namespace DalraLix
             {
                 m_lastError = e.Message;
               if (e.Message.Contains("does not exist")) 
-                    iret = 11;  
+                    iret = (int)WelvevikDBErrors.DBMissing;  
               else  // the unimplemented are categorized as access denied
-                    iret = 22;
+                    iret = (int)WelvevikDBErrors.DBBad;
                 
             }
             catch (Exception e)     // catches exceptions thrown from mysql
             {
                 m_lastError = e.Message;
                 if (e.Message.Contains("Unknown database"))
-                    iret = 11;
+                    iret = (int)WelvevikDBErrors.DBMissing;
                 else 
                     // the unimplemented are categorized as access denied
-                    iret = 22;
+                    iret = (int)WelvevikDBErrors.DBBad;
             }
             #endregion
 
@@ -589,14 +589,14 @@ namespace DalraLix
                 switch (m_dbType)
                 {
                     case WelvevikDBType.Sqlite:
-                        SQLiteDataReader llocalReadr = null;
+                        SQLiteDataReader litelocalReadr = null;
                         try
                         {
                             litecommd = liteconn.CreateCommand();
                             litecommd.CommandText = cmd;
-                            llocalReadr = litecommd.ExecuteReader();
-                            if (llocalReadr.Read())
-                                iret = llocalReadr.GetInt32(0); // 0 --> the first element of read
+                            litelocalReadr = litecommd.ExecuteReader();
+                            if (litelocalReadr.Read())
+                                iret = litelocalReadr.GetInt32(0); // 0 --> the first element of read
                         }
                         catch (Exception e)
                         { m_lastError = e.Message; }
@@ -604,8 +604,8 @@ namespace DalraLix
                         {
                             // The reader is closed even after an exception so the shared
                             // connection can run the next command.
-                            if (llocalReadr != null)
-                                llocalReadr.Close();
+                            if (litelocalReadr != null)
+                                litelocalReadr.Close();
                         }
                         break;
                     
@@ -719,11 +719,10 @@ namespace DalraLix
 
             WelvevikDataReader dataReadr;
 
-            bool bUserExists = false;
-            bool bCartExists = false;
+            bool bUserAdded = false;
+            bool bCartAdded = false;
             int cartId=-1;
             int userId = -1;
-            int cartsInfoId;
             int iReadrUserId;
             int rechargeid;
             CartStatus cartStatus = CartStatus.Startup;
@@ -735,7 +734,6 @@ namespace DalraLix
             {
               try
               {
-                cartsInfoId = -1;
                 iReadrUserId = -1;
                 cartStatus = CartStatus.Startup;
 
@@ -745,9 +743,8 @@ namespace DalraLix
                 // and read back to get the generated ID.
                 if (cartId == -1) // atempted add a new cart
                 {
-                     // Despite its name, this flag is set when the cart has just been added, and
-                     // it forces a CartsInfo row.
-                     bCartExists = true;
+                     // A cart that has just been added forces a CartsInfo row.
+                     bCartAdded = true;
                      ExecuteNonQuery("INSERT INTO CartName (cartname) VALUES ('" + sqlQuote(ci.cartName) + "')");
                      cartId = getDBInt("SELECT ID FROM CartName where cartname='" + sqlQuote(ci.cartName) + "'");
                 }
@@ -756,13 +753,13 @@ namespace DalraLix
 
                 if (userId == -1) // atempted add a new user
                 {
-                    bUserExists = true;
+                    bUserAdded = true;
                     ExecuteNonQuery("INSERT INTO UserName (username) VALUES ('" + sqlQuote(ci.username) + "')");
                     userId = getDBInt("SELECT ID FROM UserName where username='" + sqlQuote(ci.username) + "'");
                 }
 
                        
-                if (bCartExists || bUserExists || bMonitor)
+                if (bCartAdded || bUserAdded || bMonitor)
                 {
                    
                     // Every value is written as a quoted literal, including numeric ones, and the
@@ -825,7 +822,6 @@ namespace DalraLix
 
                 }
 
-                cartsInfoId = -1;
                 iReadrUserId = -1;
                 cartStatus = CartStatus.Startup;
                 rechargeid = -1;
@@ -886,7 +882,7 @@ namespace DalraLix
 
         internal bool buildDbTables()
         {
-            bool iret = true;
+            bool bResult = true;
             m_lastError = "";
             
             string cart_info = @"CREATE TABLE CartsInfo(DateTicks bigint,TimeStamp varchar(64), CartID integer,UserID integer,GroupID varchar(64),CurrentCartStatus integer,TimeRemaining varchar(64),BatteryCapacity integer,LoadCurrent float,BatteryVoltage float,CycleXtenderLevel varchar(64),CyclesPerDay float,ElapsedTime bigint)";
@@ -1085,10 +1081,10 @@ namespace DalraLix
                 catch (Exception e)
                 {
                     m_lastError = e.Message;
-                    iret = false;
+                    bResult = false;
                 }
             }
-            return iret;
+            return bResult;
         }
     } // end of class def
 
